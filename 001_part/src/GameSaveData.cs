@@ -89,7 +89,7 @@ public class GameSaveData
     public string GetAccountUploadData()
     {
         // Serializes the in-memory object only and writes nothing to disk.
-        return cUtility.SerializeObject(_SaveAccountData);
+        return cUtility.SerializeObject<SaveAccount_VER_1_0000>(_SaveAccountData);
     }
 
     // 서버 전송용 string 처리

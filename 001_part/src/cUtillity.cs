@@ -99,11 +99,8 @@ public enum eSTAGE_DIFFICULTY
 }	
 
 
-public class cUtility
+public static class cUtility
 {
-    public cUtility()
-    {
-    }
 
     #region Assert(% 되게 쉽지 않지만)
     public static void Assert( bool Condition )
@@ -157,7 +154,7 @@ public class cUtility
         return Eng;
     }
 
-    public static string CheckNewLineCodeBuild( string strSrc )
+    public static string CheckNewLineCodeBuild( this string strSrc )
     {
         // Turns the two-character sequence backslash plus n, as stored in text tables, into a real
         // line break.
@@ -216,7 +213,7 @@ public class cUtility
     /// Depth-first search that checks Target itself first. The first match in child order wins, and
     /// null means no match anywhere below.
     /// </summary>
-    public static Transform FindObjectByName( Transform Target, string Name )
+    public static Transform FindObjectByName( this Transform Target, string Name )
     {
         if( Target.name == Name )
         {

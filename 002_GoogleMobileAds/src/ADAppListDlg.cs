@@ -80,7 +80,7 @@ public class ADAppListDlg : BaseDialog
     {
         // For any language other than Korean, the main-screen entry button is hidden and the
         // dialog is never built. In that case _Root and _Module stay null.
-        if (cXMLUtil.GetGameOption()._eLang != eLanguage.KOREAN)
+        if (cXMLUtil.GetGameOption()._eLang != eLanguage.Kor)
         {
             Transform Node = cUtility.FindObjectByName(UIAnchor, MAIN_SCR_AD_APP_BUTTON);
             if (null != Node)
@@ -244,7 +244,7 @@ public class ADAppListDlg : BaseDialog
 
         SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);
         SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK,
-         NetMessageList.Get(eNET_MESSAGE_TYPE.ADD_TICKET), true);
+         NetMessageList.Get(eNET_MESSAGE_TYPE.ContentsGiveComplete), true);
 
         SimplePopup.s_Instance._CallbackOneBtnHandler = () =>
         {

@@ -3,37 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Contract the fighters use to call back into the battle manager: attack locking, damage and death
-/// reports, and target lookups.
-/// </summary>
-public interface BattleDelegate
-{
-    /// <summary>
-    /// Returns false when another fighter already holds the attack turn, so only one attacker acts
-    /// at a time.
-    /// </summary>
-    bool    SetAttackStarted( BaseAI Attacker );
-    void    AttackEnded( BaseAI Attacker );
-
-    /* AI 관련 */
-    void    AIDamaged( float DamageValue, BaseAI Victim );
-    /// <summary>
-    /// Delay is how long the dead fighter's death animation needs before the next turn may start.
-    /// </summary>
-    void    AIDead( BaseAI DeadAI, float Delay );
-
-    /* 데이터 요청 */
-    eGAME_MODE RTTI();
-    void    GetFighters( eTEAM eTeam, out List<BaseAI> retFighters );
-
-    /// <summary>
-    /// May return the live team list itself rather than a copy, so callers must not modify the
-    /// result.
-    /// </summary>
-    List<BaseAI>    GetAIListByTargetType( BaseAI OwnerAI, eSKILL_TARGET_TYPE eTarget );
-}
-
-/// <summary>
 /// Drives one battle as a state machine ticked from OnUpdate; subclasses supply loading, end
 /// checks, damage and death handling per game mode.
 /// </summary>

@@ -53,7 +53,7 @@ public class FighterAI : BaseAI
         _PrefabTemplete = cXMLUtil.GetXMLFighterPrefabData(Param.FighterID);
         _DirectorData = cXMLUtil.GetXMLFighterDirectorData(Param.FighterID);
         _EffectTemplete = cXMLUtil.GetXMLFighterEffectData(Param.FighterID);
-        _NormalAttackData = cXMLUtil.GetXMLSkillData(_Templete.by_NormalAttack_SkillID);
+        _NormalAttackData = cXMLUtil.GetXMLSkillData(_Templete.by_NormalAttack_SkillID, SKILL_START_LEVEL);
         _AutoSkillData = cXMLUtil.GetXMLSkillData(_Templete.by_AutoSkillID, Param.AutoSkillLv);
         _ActiveSkillData = cXMLUtil.GetXMLSkillData(_Templete.by_ActiveSkillID, Param.ActiveSkillLv);
         _PassiveSkillData = cXMLUtil.GetXMLSkillData(_Templete.by_PassiveSkillID, Param.PassiveSkillLv);

@@ -124,7 +124,7 @@ public class FighterIntrusionUpdator
             AI.OnUpdate();
             // Stops at the first fighter not yet in Wait, so fighters after it are not updated
             // this frame.
-            if (eAI_STATUS.Wait != AI._eStatus)
+            if (eAI_STATUS.Idle != AI._eStatus)
             {
                 IsAllWaitComplete = false;
                 break;

@@ -158,7 +158,7 @@ public class GameUIInteraction : MonoBehaviour
         // Progress is advanced here only for a PVE win on the last EASY stage that the game option
         // data names; other wins just return to the lobby.
         if ((eGAME_MODE.PVE == BTDelegate.RTTI()) &&
-            (eBATTLE_RESULT.WIN == BTDelegate.GetGameResult()))
+            (eTEAM.A == BTDelegate.GetGameResult()))
         {
             eSTAGE_DIFFICULTY DifficultyLevel;
             int Ep;
@@ -169,9 +169,9 @@ public class GameUIInteraction : MonoBehaviour
             int MaxSt;
 
             GameOptionDataEntity Entity = cXMLUtil.GetGameOption();
-            Entity.GetStageInfo(eSTAGE_DIFFICULTY.EASY, out MaxEp, out MaxSt);
+            Entity.GetStageInfo(eSTAGE_DIFFICULTY.Normal, out MaxEp, out MaxSt);
 
-            if ((DifficultyLevel == eSTAGE_DIFFICULTY.EASY) &&
+            if ((DifficultyLevel == eSTAGE_DIFFICULTY.Normal) &&
                 (Ep == MaxEp) &&
                 (St == MaxSt))
             {
@@ -201,7 +201,7 @@ public class GameUIInteraction : MonoBehaviour
     private void OnGameResultNextClicked(GameObject EventObj)
     {
         BattleDelegate BTDelegate = UIManager.GetGameUI()._BattleDelegate;
-        if (eBATTLE_RESULT.WIN == BTDelegate.GetGameResult())
+        if (eTEAM.A == BTDelegate.GetGameResult())
         {
             if (null != StaticStageInfo.s_Inst)
             {
@@ -240,7 +240,7 @@ public class GameUIInteraction : MonoBehaviour
 
         PermissionEpisodOrNextStageCheck(ref MaxStage, ref LastStage, ref SavedDataEntity._LastSelectEpisode);
 
-        SavedDataEntity._LastSelectDifficulty = (int)eSTAGE_DIFFICULTY.EASY;
+        SavedDataEntity._LastSelectDifficulty = (int)eSTAGE_DIFFICULTY.Normal;
         SavedDataEntity._LastSelectStage = LastStage;
 
         XMLLoadManager.s_Instance._GameSaveData.SaveAccount(XMLLoadManager.VERSION_STR);

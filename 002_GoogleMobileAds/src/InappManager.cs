@@ -128,7 +128,7 @@ public class InappManager : IStoreListener {
         }
 
         if (!RequestPurchase1()) { 
-            OnPurchaseFailed(NetMessageList.Get(eNET_MESSAGE_TYPE.INAPP_NO_SERVICE));
+            OnPurchaseFailed(NetMessageList.Get(eNET_MESSAGE_TYPE.BillingPageNotReady));
         }
     }
 
@@ -144,7 +144,7 @@ public class InappManager : IStoreListener {
         }
 
         if (!RequestPurchase2()) {
-            OnPurchaseFailed(NetMessageList.Get(eNET_MESSAGE_TYPE.INAPP_NO_SERVICE));
+            OnPurchaseFailed(NetMessageList.Get(eNET_MESSAGE_TYPE.BillingPageNotReady));
         }
     }
 
@@ -160,7 +160,7 @@ public class InappManager : IStoreListener {
         }
 
         if (!RequestPurchase3()) {
-            OnPurchaseFailed(NetMessageList.Get(eNET_MESSAGE_TYPE.INAPP_NO_SERVICE));
+            OnPurchaseFailed(NetMessageList.Get(eNET_MESSAGE_TYPE.BillingPageNotReady));
         }
     }
 
@@ -251,7 +251,7 @@ public class InappManager : IStoreListener {
         UIManager.GetLobbyUI().UpdateAccountInfo();
 
         // 보상 지급
-        string sMsg = NetMessageList.Get(eNET_MESSAGE_TYPE.INAPP_RESULTMSG_SUCCESS);
+        string sMsg = NetMessageList.Get(eNET_MESSAGE_TYPE.CashBuySuccess);
         sMsg = string.Format(sMsg, GoldAdd);
 
         SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);
@@ -266,7 +266,7 @@ public class InappManager : IStoreListener {
     /// </summary>
     /// <param name="Msg"></param>
     private void OnPurchaseFailed(string Msg) {
-        string sMsg = NetMessageList.Get(eNET_MESSAGE_TYPE.INAPP_RESULTMSG_FAIL);
+        string sMsg = NetMessageList.Get(eNET_MESSAGE_TYPE.BillingFailed);
 
         // Error Msg가 있으면 추가
         if (!string.IsNullOrEmpty(Msg)) {
@@ -291,7 +291,7 @@ public class InappManager : IStoreListener {
         // 구매 실패 사유 알려주기
         if (accountData._Gold + PurchaseGold > 999999999) { 
             SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);
-            SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK, NetMessageList.Get(eNET_MESSAGE_TYPE.INAPP_MSG_FAIL_MAX_GOLD), true);
+            SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK, NetMessageList.Get(eNET_MESSAGE_TYPE.MaxCountReached), true);
             SimplePopup.s_Instance._CallbackOneBtnHandler = delegate () {
                 SimplePopup.ReleaseInstance();
             };
@@ -312,7 +312,7 @@ public class InappManager : IStoreListener {
         // 구매 실패 사유 알려주기
         if (accountData._Tickets + PurchaseTicket > 99) {
             SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);
-            SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK, NetMessageList.Get(eNET_MESSAGE_TYPE.INAPP_MSG_FAIL_MAX_GOLD), true);
+            SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK, NetMessageList.Get(eNET_MESSAGE_TYPE.MaxCountReached), true);
             SimplePopup.s_Instance._CallbackOneBtnHandler = delegate () {
                 SimplePopup.ReleaseInstance();
             };

@@ -128,18 +128,18 @@ public class IntroUIRoot
     {
         // Without save data the device language picks the language: Korean devices get Korean and
         // any other language gets English; otherwise the saved option wins.
-        eLanguage eLang = eLanguage.Korean;
+        eLanguage eLang = eLanguage.Kor;
         if( null == XMLLoadManager.s_Instance 
             || null == XMLLoadManager.s_Instance._GameSaveData)
         {
             if (Application.systemLanguage != SystemLanguage.Korean)
-                eLang = eLanguage.English;
+                eLang = eLanguage.Eng;
         }
         else
         {
             eLang = cXMLUtil.GetGameOption()._eLang;
         }
-        if( eLang != eLanguage.Korean )
+        if( eLang != eLanguage.Kor )
         {
             sprLogoText.spriteName = SPR_NAME_ENG;
         }

@@ -75,7 +75,7 @@ public class ItemEnchantDlg : BaseDialog
         if (0 >= _TargetItem.i_EnchantCost)
         {
             SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);
-            SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK, NetMessageList.Get(eNET_MESSAGE_TYPE.ITEM_ENCHANT_MAX_MSG), true);
+            SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK, NetMessageList.Get(eNET_MESSAGE_TYPE.FighterEnchantLvIsMax), true);
             SimplePopup.s_Instance._CallbackOneBtnHandler = () => { SimplePopup.ReleaseInstance(); };
             return;
         }
@@ -90,13 +90,13 @@ public class ItemEnchantDlg : BaseDialog
             if (Account._Gold < _TargetItem.i_EnchantCost)
             {
                 SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);
-                SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK, NetMessageList.Get(eNET_MESSAGE_TYPE.UPGRADE_NEED_GOLD), true);
+                SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK, NetMessageList.Get(eNET_MESSAGE_TYPE.NotEnoughGold), true);
                 SimplePopup.s_Instance._CallbackOneBtnHandler = () => { SimplePopup.ReleaseInstance(); };
                 return;
             }
 
             SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);
-            SimplePopup.s_Instance.Setup(ePOPUP_TYPE.NoYes, NetMessageList.Get(eNET_MESSAGE_TYPE.UPGRADE_NOTICE), true);
+            SimplePopup.s_Instance.Setup(ePOPUP_TYPE.NoYes, NetMessageList.Get(eNET_MESSAGE_TYPE.EnchantConfirm), true);
             SimplePopup.s_Instance._CallbackTowBtnOf1Handler = () => { SimplePopup.ReleaseInstance(); };
             // The Yes handler reads _TargetItem only when pressed and passes the level and cost
             // seen then.

@@ -143,7 +143,7 @@ public class LobbyUIInteraction : MonoBehaviour {
 			// The popup is recreated under the lobby anchor each time so a leftover popup from an
 			// earlier tap is replaced, not stacked.
 			SimplePopup.ReCreateInstance( UIManager.GetLobbyUI()._UIAnchorRootNode );
-			SimplePopup.s_Instance.Setup( ePOPUP_TYPE.OK, NetMessageList.Get( eNET_MESSAGE_TYPE.PLAYPVE_ERROR_OTHER ), true );
+			SimplePopup.s_Instance.Setup( ePOPUP_TYPE.OK, NetMessageList.Get( eNET_MESSAGE_TYPE.PleaseSelectStage ), true );
 			SimplePopup.s_Instance._CallbackOneBtnHandler = delegate() {
 					SimplePopup.ReleaseInstance();
 				};
@@ -182,7 +182,7 @@ public class LobbyUIInteraction : MonoBehaviour {
 	private void InfinityMode( GameObject EventObj )
 	{
 		SimplePopup.ReCreateInstance( UIManager.GetLobbyUI()._UIAnchorRootNode );
-		SimplePopup.s_Instance.Setup( ePOPUP_TYPE.OK, NetMessageList.Get( eNET_MESSAGE_TYPE.INF_MODE_ERROR_LOCK ), true );
+		SimplePopup.s_Instance.Setup( ePOPUP_TYPE.OK, NetMessageList.Get( eNET_MESSAGE_TYPE.ContentsNotReady ), true );
 		SimplePopup.s_Instance._CallbackOneBtnHandler = delegate() {
 				SimplePopup.ReleaseInstance();
 			};

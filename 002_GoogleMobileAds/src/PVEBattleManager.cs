@@ -111,7 +111,7 @@ public class PVEBattleManager : BaseBattleManager
         cXMLUtil.SaveXMLLastEpisodeAndStage(
             _vecStageData[0].i_Episode,
             _vecStageData[0].i_StageNum,
-            eSTAGE_DIFFICULTY.NORMAL);
+            eSTAGE_DIFFICULTY.Normal);
 
         // 계정 정보나 PlayerCharDataEntity 는 이전에 Update 된 
         // 정보 변수를 저장하면 될 뿐 추가로 Update 를 시킬 필요는 없다. 

@@ -67,7 +67,7 @@ public class PurchaseDlg : BaseDialog
 	/// </summary>
 	public void Initialize(Transform Root)
 	{
-		GameObject instGo = Instantiate(Resources.Load(PURCHASE_DLG_PREFAB)) as GameObject;
+		GameObject instGo = GameObject.Instantiate(Resources.Load(PURCHASE_DLG_PREFAB)) as GameObject;
 		_Root = instGo.transform;
 		_Root.parent = Root;
 		_Root.localPosition = Vector3.zero;
@@ -198,7 +198,7 @@ public class PurchaseDlg : BaseDialog
 		XMLLoadManager.s_Instance._GameSaveData.SaveAccount(XMLLoadManager.VERSION_STR);
 		UIManager.GetLobbyUI().UpdateAccountInfo();
 		
-		eNET_MESSAGE_TYPE Msg = eNET_MESSAGE_TYPE.NET_MESSAGE_GDP_TICKET_ADD_COMPLETE;
+		eNET_MESSAGE_TYPE Msg = eNET_MESSAGE_TYPE.ContentsGiveComplete;
 		SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);
 		SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK,  NetMessageList.Get(Msg), true);
 		SimplePopup.s_Instance._CallbackOneBtnHandler = delegate
@@ -246,7 +246,7 @@ public class PurchaseDlg : BaseDialog
 		UIManager.GetLobbyUI().UpdateAccountInfo();
 		
 		// Reuses the ticket-complete message, so the player sees the same text for both rewards.
-		eNET_MESSAGE_TYPE Msg = eNET_MESSAGE_TYPE.NET_MESSAGE_GDP_TICKET_ADD_COMPLETE;
+		eNET_MESSAGE_TYPE Msg = eNET_MESSAGE_TYPE.ContentsGiveComplete;
 		SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);
 		SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK,  NetMessageList.Get(Msg), true);
 		SimplePopup.s_Instance._CallbackOneBtnHandler = delegate
@@ -265,7 +265,7 @@ public class PurchaseDlg : BaseDialog
 		// A cooldown of zero or less counts as ready.
 		if(0 < _ADViewCoolTime)
 		{
-			Msg = eNET_MESSAGE_TYPE.NET_MESSAGE_GDP_AD_COOLTIME;
+			Msg = eNET_MESSAGE_TYPE.ADCoolTime;
 		}
 		else
 		{
@@ -291,7 +291,7 @@ public class PurchaseDlg : BaseDialog
 		if((accData._Gold + AD_VIEW2_GOLD_ADD_COUNT) > 999999999)
 		{
 			SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);
-			SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK,  NetMessageList.Get(eNET_MESSAGE_TYPE.NET_MESSAGE_GDP_MAX_GOLD), true);
+			SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK,  NetMessageList.Get(eNET_MESSAGE_TYPE.MaxCountReached), true);
 			SimplePopup.s_Instance._CallbackOneBtnHandler = delegate
 			{
 				SimplePopup.ReleaseInstance();
@@ -312,7 +312,7 @@ public class PurchaseDlg : BaseDialog
 		if((accData._Tickets + AD_VIEW1_TICKET_ADD_COUNT) > 99)
 		{
 			SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);
-			SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK,  NetMessageList.Get(eNET_MESSAGE_TYPE.NET_MESSAGE_GDP_MAX_GOLD), true);
+			SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK,  NetMessageList.Get(eNET_MESSAGE_TYPE.MaxCountReached), true);
 			SimplePopup.s_Instance._CallbackOneBtnHandler = delegate
 			{
 				SimplePopup.ReleaseInstance();

@@ -53,7 +53,7 @@ public class SettingDlg : BaseDialog
 	
 	public void Initialize(Transform Root)
 	{
-		GameObject instGo = Instantiate(Resources.Load(SETTING_DLG_PREFAB)) as GameObject;
+		GameObject instGo = GameObject.Instantiate(Resources.Load(SETTING_DLG_PREFAB)) as GameObject;
 		_Root = instGo.transform;
 		_Root.parent = Root;
 		_Root.localPosition = Vector3.zero;
@@ -107,7 +107,7 @@ public class SettingDlg : BaseDialog
 				if(false == success)
 				{
 					SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);
-					SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK,  NetMessageList.Get(eNET_MESSAGE_TYPE.NET_MESSAGE_SET_NOT_CONNECT_GOOGLEPLAYER), true);
+					SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK,  NetMessageList.Get(eNET_MESSAGE_TYPE.OnGooglePlayAuthFailed), true);
 					SimplePopup.s_Instance._CallbackOneBtnHandler = delegate
 					{
 						SimplePopup.ReleaseInstance();
@@ -141,7 +141,7 @@ public class SettingDlg : BaseDialog
 		LInter.CallSettingCredit = () =>
 		{
 			SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);
-			SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK,  NetMessageList.Get(eNET_MESSAGE_TYPE.NET_MESSAGE_SET_CREDIT_STRING), true);
+			SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK,  NetMessageList.Get(eNET_MESSAGE_TYPE.Credit), true);
 			SimplePopup.s_Instance._CallbackOneBtnHandler = delegate
 			{
 				SimplePopup.ReleaseInstance();	
@@ -156,7 +156,7 @@ public class SettingDlg : BaseDialog
 		{
 			// The language is read at click time, so a language change made after the dialog was
 			// built still picks the matching page.
-			if(cXMLUtil.GetGameOption()._eLang == eLanguage.KOREAN)
+			if(cXMLUtil.GetGameOption()._eLang == eLanguage.Kor)
 			{
 				Application.OpenURL("http://cafe.example/studio-community/3");
 			}
@@ -177,7 +177,7 @@ public class SettingDlg : BaseDialog
 
 		LInter.CallSettingRestoreClick = () =>
 		{
-			CheckConfirm(eNET_MESSAGE_TYPE.NET_MESSAGE_SET_RESTORE_CLICK);
+			CheckConfirm(eNET_MESSAGE_TYPE.SaveRestoreWarnning);
 		};
 		
 		btnMsg = btnBackup.gameObject.AddComponent<UIButtonMessage>();
@@ -186,7 +186,7 @@ public class SettingDlg : BaseDialog
 		
 		LInter.CallSettingBackupClick = () =>
 		{
-			CheckConfirm(eNET_MESSAGE_TYPE.NET_MESSAGE_SET_BACKUP_CLICK);
+			CheckConfirm(eNET_MESSAGE_TYPE.SaveBackupWarnning);
 		};
 	}
 	

@@ -128,7 +128,7 @@ public class SkillEnchantDlg : BaseDialog
         if (0 >= _TargetSkill.i_GoldCost)
         {
             SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);
-            SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK, NetMessageList.Get(eNET_MESSAGE_TYPE.ITEM_ENCHANT_MAX_MSG)  , true);
+            SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK, NetMessageList.Get(eNET_MESSAGE_TYPE.FighterEnchantLvIsMax)  , true);
             SimplePopup.s_Instance._CallbackOneBtnHandler = () => { SimplePopup.ReleaseInstance(); };
             return;
         }
@@ -142,13 +142,13 @@ public class SkillEnchantDlg : BaseDialog
             if (Account._Gold < _TargetSkill.i_GoldCost)
             {
                 SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);
-                SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK, NetMessageList.Get(eNET_MESSAGE_TYPE.UPGRADE_NEED_GOLD), true);
+                SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK, NetMessageList.Get(eNET_MESSAGE_TYPE.NotEnoughGold), true);
                 SimplePopup.s_Instance._CallbackOneBtnHandler = () => { SimplePopup.ReleaseInstance(); };
                 return;
             }
 
             SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);
-            SimplePopup.s_Instance.Setup(ePOPUP_TYPE.NoYes, NetMessageList.Get(eNET_MESSAGE_TYPE.UPGRADE_NOTICE), true);
+            SimplePopup.s_Instance.Setup(ePOPUP_TYPE.NoYes, NetMessageList.Get(eNET_MESSAGE_TYPE.EnchantConfirm), true);
             SimplePopup.s_Instance._CallbackTowBtnOf1Handler = () => { SimplePopup.ReleaseInstance(); };
             SimplePopup.s_Instance._CallbackTowBtnOf2Handler = () => { SimplePopup.ReleaseInstance(); EnchantSkill(_FighterListIndex, _TargetSkill.i_SkillID, _TargetSkill.i_Level + 1, _TargetSkill.i_GoldCost); };
         }

@@ -113,7 +113,7 @@ public	static class SkillParamCreateFactory
 		{
 			return null;
 		}
-		if ( OptBuffTy == eBUFF_TYPE.Normal ||  OptBuffTy == eBUFF_TYPE.Error )
+		if ( OptBuffTy == eBUFF_TYPE.None ||  OptBuffTy == eBUFF_TYPE.Error )
 		{
 			return null;
 		}
@@ -135,7 +135,7 @@ public	static class SkillParamCreateFactory
 		{
 			return null;
 		}
-		if ( BuffTy == eBUFF_TYPE.Normal || BuffTy == eBUFF_TYPE.Error )
+		if ( BuffTy == eBUFF_TYPE.None || BuffTy == eBUFF_TYPE.Error )
 		{
 			return null;
 		}
@@ -153,7 +153,7 @@ public	static class SkillParamCreateFactory
 	{
 		// Plain attack types are excluded because they are built only through
 		// CreateAttackSkillParam.
-		if ( eBuffType == eBUFF_TYPE.Error || eBuffType == eBUFF_TYPE.Normal || eBuffType == eBUFF_TYPE.PhysicAtt || eBuffType == eBUFF_TYPE.MagicAtt )
+		if ( eBuffType == eBUFF_TYPE.Error || eBuffType == eBUFF_TYPE.None || eBuffType == eBUFF_TYPE.PhysicAtt || eBuffType == eBUFF_TYPE.MagicAtt )
 		{
 			return null;
 		}

@@ -70,7 +70,7 @@ public static class TicketTimerUpdator
 		if( 0 >= AccData._Tickets )
 		{
 			SimplePopup.ReCreateInstance( UIManager.GetLobbyUI()._UIAnchorRootNode );
-			SimplePopup.s_Instance.Setup( ePOPUP_TYPE.NoYes, NetMessageList.Get( eNET_MESSAGE_TYPE.CHECK_ENTER_TICKET ), true );
+			SimplePopup.s_Instance.Setup( ePOPUP_TYPE.NoYes, NetMessageList.Get( eNET_MESSAGE_TYPE.TicketShortage ), true );
 			SimplePopup.s_Instance._CallbackTowBtnOf1Handler = delegate() {
 					SimplePopup.ReleaseInstance();
 				};

@@ -21,14 +21,14 @@ public static class cNGUIUtil
 		}
 	}
 	
-	public static UISprite FindAndGetUISpriteComponent(Transform Root, string Name)
+	public static UISprite FindAndGetUISpriteComponent(this Transform Root, string Name)
 	{
 		Transform Child = cUtility.FindObjectByName(Root, Name);
 		if (null == Child)		return null;
 		return Child.GetComponent<UISprite>();
 	}
 	
-	public static UILabel FindAndGetUILabelComponent(Transform Root, string Name)
+	public static UILabel FindAndGetUILabelComponent(this Transform Root, string Name)
 	{
 		Transform Child = cUtility.FindObjectByName(Root, Name);
 		if (null == Child)		return null;

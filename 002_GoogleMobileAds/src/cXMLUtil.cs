@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DataDefine;
 
 // XML Data와 혼합한 서비스 ( XMLLoadManager 의존 형태, 정적 메서드들 )
 public static class cXMLUtil

@@ -1,0 +1,8 @@
+
+/// <summary>
+/// The bundle version shown on the intro screen.
+/// </summary>
+public static class CurrentBundleVersion
+{
+	public static readonly string version = "1.0.0";
+}
