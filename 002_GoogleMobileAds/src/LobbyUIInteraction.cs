@@ -46,6 +46,12 @@ public class LobbyUIInteraction : MonoBehaviour {
 	public const string FUNC_AD_APP_CLOSE					= "OnADAppCloseClick";
 	public const string FUNC_AD_APP_CONTENTS_CLICK			= "OnADAppContentsClick";
 
+	void Start()
+	{
+		// 로비 UI 생성. The loading scene waits until UIManager holds the lobby UI.
+		UIManager.TryCreateLobby();
+	}
+
 #region _PublicMethod_
 	#region InteractionCalback
 	/// <summary>

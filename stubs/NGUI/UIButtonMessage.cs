@@ -1,0 +1,53 @@
+// Stand-in for NGUI's UIButtonMessage (NGUI 3.x): on the chosen trigger it sends functionName to
+// target (its own object when none) with its own gameObject as the argument, via SendMessage.
+using UnityEngine;
+
+public class UIButtonMessage : MonoBehaviour
+{
+	public enum Trigger
+	{
+		OnClick,
+		OnMouseOver,
+		OnMouseOut,
+		OnPress,
+		OnRelease,
+		OnDoubleClick,
+	}
+
+	public GameObject target;
+	public string functionName;
+	public Trigger trigger = Trigger.OnClick;
+
+	void OnHover(bool isOver)
+	{
+		if (enabled)
+		{
+			if ((isOver && trigger == Trigger.OnMouseOver) || (!isOver && trigger == Trigger.OnMouseOut)) Send();
+		}
+	}
+
+	void OnPress(bool isPressed)
+	{
+		if (enabled)
+		{
+			if ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease)) Send();
+		}
+	}
+
+	void OnClick()
+	{
+		if (enabled && trigger == Trigger.OnClick) Send();
+	}
+
+	void OnDoubleClick()
+	{
+		if (enabled && trigger == Trigger.OnDoubleClick) Send();
+	}
+
+	void Send()
+	{
+		if (string.IsNullOrEmpty(functionName)) return;
+		if (target == null) target = gameObject;
+		target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+	}
+}
