@@ -142,12 +142,8 @@ public class GameUIRoot : GameUIDelegate
     /// </summary>
     public FighterCardUIDelegate OnFighterAdded(eTEAM eTeam, int Slot, int FighterID, eGRADE Grade, int Level, string FighterName)
     {
-        // 턴 순서 정보, 팀B는 5를 더해줌
-        int FighterIndex = Slot;
-        if (eTeam == eTEAM.B)
-            FighterIndex += 5;
-
-        _TurnSystemUI.OnFighterAdd(eTeam, FighterIndex, FighterID);
+        // 턴 순서 정보, 팀B의 5는 TurnSystemUI가 더해줌
+        _TurnSystemUI.OnFighterAdd(eTeam, Slot, FighterID);
 
         return _ContentsUI.AddFighter(eTeam, Slot, FighterID, Grade, Level, FighterName);
     }
