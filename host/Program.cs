@@ -45,11 +45,7 @@ public static class Program
 	{
 		GameObject go = GameObject.Find(name);
 		if (null != go)
-		{
-			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-			go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-		}
+			UICamera.Tap(go);
 		else if (EngineHost.GuiTexts.Contains(name))
 			EngineHost.ClickGuiButton(name);
 		else
@@ -70,7 +66,10 @@ public static class Program
 	static void Look()
 	{
 		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>())
-			Console.WriteLine("  " + label.gameObject.name + ": " + label.text);
+		{
+			Transform parent = label.transform.parent;
+			Console.WriteLine("  " + (null == parent ? "" : parent.name + "/") + label.gameObject.name + ": " + label.text);
+		}
 		foreach (string text in EngineHost.GuiTexts)
 			Console.WriteLine("  [popup] " + text);
 	}

@@ -1,5 +1,5 @@
-// Stand-in for NGUI's UICamera (NGUI 3.x): the NGUI event camera. Taps are delivered by the host,
-// so it only keeps the input switches and the static list of event cameras.
+// Stand-in for NGUI's UICamera (NGUI 3.x): the NGUI event camera. It keeps the input switches and the
+// static list of event cameras, and Tap delivers a touch on a node as NGUI does: press, release, click.
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
@@ -17,5 +17,12 @@ public class UICamera : MonoBehaviour
 	void OnDestroy()
 	{
 		list.Remove(this);
+	}
+
+	public static void Tap(GameObject go)
+	{
+		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
 }
