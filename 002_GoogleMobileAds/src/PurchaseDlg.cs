@@ -286,8 +286,8 @@ public class PurchaseDlg : BaseDialog
 	{
 		AccountDataEntity accData = cXMLUtil.GetAccountData();
 
-		// The cap is inclusive: 999999999 is allowed, so with 999995000 gold the 5000 reward still
-		// goes through, but with 999995001 it is refused.
+		// The cap is inclusive: 999999999 is allowed, so with 999994999 gold the 5000 reward still
+		// goes through, but with 999995000 it is refused.
 		if((accData._Gold + AD_VIEW2_GOLD_ADD_COUNT) > 999999999)
 		{
 			SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);

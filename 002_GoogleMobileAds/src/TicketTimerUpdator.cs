@@ -34,7 +34,7 @@ public static class TicketTimerUpdator
 			// 1 minute carried into the countdown.
 			while( TICKET_GAIN_TIME < RemainTicksTime )
 			{
-				AccData._LastTicketAddTime = CurNowTime.Ticks;
+				AccData._LastTicketAddTime += TICKET_GAIN_TIME;
 				AccData._Tickets++;
 				RemainTicksTime = RemainTicksTime - TICKET_GAIN_TIME;
 				
@@ -43,7 +43,7 @@ public static class TicketTimerUpdator
 				if( 10 <= AccData._Tickets )
 				{
 					AccData._LastTicketAddTime = 0;
-					retNextUpdateRemainSec = 0;
+					RemainTicksTime = 0;
 					break;
 				}
 			}

@@ -21,6 +21,9 @@ public class UICamera : MonoBehaviour
 
 	public static void Tap(GameObject go)
 	{
+		foreach (UICamera cam in list)
+			if (!cam.useTouch)
+				return;
 		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
