@@ -5,5 +5,4 @@ using UnityEngine;
 public class UIGrid : MonoBehaviour
 {
 	public float cellWidth = 200f;
-	public float cellHeight = 200f;
 }

@@ -25,7 +25,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
@@ -44,11 +43,6 @@ namespace UnityEngine
 		public static int touchCount
 		{
 			get { return 0; }
-		}
-
-		public static Vector3 mousePosition
-		{
-			get { return Vector3.zero; }
 		}
 
 		/// <summary>True during the one frame after EngineHost.PressKey.</summary>

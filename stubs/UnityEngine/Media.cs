@@ -85,11 +85,6 @@ namespace UnityEngine
 			get { return _Playing != null && Time.time - _PlayStart < CLIP_SECONDS; }
 		}
 
-		public bool IsPlaying(string name)
-		{
-			return isPlaying && _Playing == name;
-		}
-
 		public bool Play()
 		{
 			return Play("");

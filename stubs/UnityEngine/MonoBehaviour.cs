@@ -37,13 +37,6 @@ namespace UnityEngine
 				if (c._Owner == (object)this && c._Routine == routine)
 					World.StopCoroutine(c);
 		}
-
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine c in World.Coroutines.ToArray())
-				if (c._Owner == (object)this)
-					World.StopCoroutine(c);
-		}
 	}
 
 	public class YieldInstruction

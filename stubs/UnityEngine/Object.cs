@@ -201,11 +201,6 @@ namespace UnityEngine
 					World.Call(mb, value ? "OnEnable" : "OnDisable");
 			}
 		}
-
-		public bool isActiveAndEnabled
-		{
-			get { return _Enabled && _GameObject.activeInHierarchy; }
-		}
 	}
 
 	public enum SendMessageOptions

@@ -112,21 +112,11 @@ namespace UnityEngine
 		{
 			return value < 0f ? 0f : (value > 1f ? 1f : value);
 		}
-
-		public static float Lerp(float a, float b, float t)
-		{
-			return a + (b - a) * Clamp01(t);
-		}
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message)
-		{
-			Console.WriteLine(message);
-		}
-
-		public static void LogWarning(object message)
 		{
 			Console.WriteLine(message);
 		}

@@ -68,16 +68,6 @@ namespace UnityEngine
 			get { return (object)_Parent == null ? this : _Parent.root; }
 		}
 
-		public int childCount
-		{
-			get { return _Children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return _Children[index];
-		}
-
 		/// <summary>A direct child by name (a/b for deeper), inactive ones included.</summary>
 		public Transform Find(string name)
 		{
