@@ -128,7 +128,7 @@ public class AttackSkillParam : BaseSkillParam {
 		}
 		else
 		{
-			DamageDropRatio					= AI.GetMagicDodgeDrop();
+			DamageDropRatio					= AI.GetMagicDamageDrop();
 			Def								= AI.GetMagicDef();
 		}
 

@@ -10,8 +10,9 @@ public class StaticStageInfo
 	public static StaticStageInfo s_Inst = null;
 
 	public eGAME_MODE _eGameMode = eGAME_MODE.Error;
-	public bool _IsAutoSkill = false;
-	public bool _Is2XSpeed = false;
+	// 처음에는 배속 x2, 오토배틀 On (GameManager.Awake)
+	public bool _IsAutoSkill = true;
+	public bool _Is2XSpeed = true;
 	public bool _IsReplayMode = false;
 	public string _TargetSceneLoadName = null;
 
