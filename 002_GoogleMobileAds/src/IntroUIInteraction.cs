@@ -5,15 +5,7 @@ using UnityEngine;
 /// component by method name, and each handler calls the intro UI.
 /// </summary>
 public class IntroUIInteraction : MonoBehaviour {
-	/// <summary>
-	/// The FUNC_ strings must match the private handler names below letter for letter, since
-	/// buttons call them by name.
-	/// </summary>
-	public const string FUNC_TOUCH_START_CLICK			= "OnTouchStartClick";
-	public const string FUNC_ACCOUNT_OK_CLICK			= "OnAccountOKClick";
-	public const string FUNC_ACCOUNT_CANCEL_CLICK		= "OnAccountCancelClick";
-	public const string FUNC_LANGUAGE_ENG_CLICK			= "OnLanguageEngClick";
-	public const string FUNC_LANGUAGE_KOR_CLICK			= "OnLanguageKorClick";
+	// The scene's buttons name the private handlers below, letter for letter.
 
 	void Start()
 	{
