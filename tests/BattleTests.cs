@@ -96,6 +96,9 @@ public class BattleTests
 		{
 			game.CreateAccount("Hero");
 			BaseBattleManager battle = EnterBattle(game, 1, "Btn_PVP");
+			Assert.Equal(eGAME_MODE.PVP, StaticStageInfo.s_Inst._eGameMode);
+			Assert.Equal(9, game.Account._Tickets);
+			Assert.NotEqual(0, game.Account._LastTicketAddTime);
 			RunToResult(battle);
 			game.Wait(1);
 			Assert.True(game.IsShown("txtWin"));

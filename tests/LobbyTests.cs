@@ -366,21 +366,6 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void PvpSpendsATicketAndReachesTheGameScene()
-	{
-		using (GameDriver game = NewLobby())
-		{
-			game.Tap("Btn_GamePlay");
-			game.Tap("Btn_PVP");
-			game.Wait(3);
-			Assert.True(game.IsShown("GameManager"));
-			Assert.Equal(eGAME_MODE.PVP, StaticStageInfo.s_Inst._eGameMode);
-			Assert.Equal(9, game.Account._Tickets);
-			Assert.NotEqual(0, game.Account._LastTicketAddTime);
-		}
-	}
-
-	[Fact]
 	public void PlayWithoutTicketsOffersThePurchaseDialog()
 	{
 		using (GameDriver game = NewLobby())
