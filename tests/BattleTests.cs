@@ -13,7 +13,7 @@ public class BattleTests
 		game.Tap("Btn_GamePlay");
 		foreach (string name in taps)
 			game.Tap(name);
-		while (null == GameManager.GetInst())
+		for (int i = 0; i < 30 * 10 && null == GameManager.GetInst(); i++)
 			EngineHost.RunFrame();
 		UnityEngine.Random.seed = seed;
 		return GameManager.GetInst()._BattleMgr;

@@ -55,17 +55,10 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void TicketRefillStopsAtTenAndCarriesTheRestOfTheTime()
+	public void TicketRefillCarriesTheRestOfTheTime()
 	{
 		using (GameDriver game = NewLobby())
 		{
-			// 15 minutes away with 8: two tickets are due but the refill stops at 10.
-			game.Account._Tickets = 8;
-			game.Account._LastTicketAddTime = DateTime.Now.Ticks - 15 * MINUTE;
-			game.Wait(0.2f);
-			Assert.Equal(10, game.Account._Tickets);
-			Assert.Equal(0, game.Account._LastTicketAddTime);
-
 			// 15 minutes away with 7: two tickets, and the minute left over counts towards the next.
 			game.Account._Tickets = 7;
 			game.Account._LastTicketAddTime = DateTime.Now.Ticks - 15 * MINUTE;

@@ -101,7 +101,6 @@ public enum eSTAGE_DIFFICULTY
 
 public static class cUtility
 {
-
     #region Assert(% 되게 쉽지 않지만)
     public static void Assert( bool Condition )
     {

@@ -6,7 +6,6 @@ namespace GoogleMobileAds.Api
 {
 	public class AdFailedToLoadEventArgs : EventArgs
 	{
-		public string Message { get; set; }
 	}
 
 	public class CustomNativeEventArgs : EventArgs
@@ -15,8 +14,5 @@ namespace GoogleMobileAds.Api
 
 	public class Reward : EventArgs
 	{
-		public string Type { get; set; }
-
-		public double Amount { get; set; }
 	}
 }

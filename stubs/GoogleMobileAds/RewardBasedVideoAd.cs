@@ -45,12 +45,7 @@ namespace GoogleMobileAds.Api
 			loaded = false;
 
 			if (OnAdRewarded != null)
-			{
-				Reward reward = new Reward();
-				reward.Type = "Reward";
-				reward.Amount = 1;
-				OnAdRewarded(this, reward);
-			}
+				OnAdRewarded(this, new Reward());
 
 			if (OnAdClosed != null)
 				OnAdClosed(this, EventArgs.Empty);

@@ -1,5 +1,6 @@
-// Stand-in for NGUI's UIButtonMessage (NGUI 3.x): on the chosen trigger it sends functionName to
-// target (its own object when none) with its own gameObject as the argument, via SendMessage.
+// Stand-in for NGUI's UIButtonMessage (NGUI 3.x): on a click it sends functionName to target (its
+// own object when none) with its own gameObject as the argument, via SendMessage. The game uses
+// the click trigger only.
 using UnityEngine;
 
 public class UIButtonMessage : MonoBehaviour
@@ -7,41 +8,15 @@ public class UIButtonMessage : MonoBehaviour
 	public enum Trigger
 	{
 		OnClick,
-		OnMouseOver,
-		OnMouseOut,
-		OnPress,
-		OnRelease,
-		OnDoubleClick,
 	}
 
 	public GameObject target;
 	public string functionName;
 	public Trigger trigger = Trigger.OnClick;
 
-	void OnHover(bool isOver)
-	{
-		if (enabled)
-		{
-			if ((isOver && trigger == Trigger.OnMouseOver) || (!isOver && trigger == Trigger.OnMouseOut)) Send();
-		}
-	}
-
-	void OnPress(bool isPressed)
-	{
-		if (enabled)
-		{
-			if ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease)) Send();
-		}
-	}
-
 	void OnClick()
 	{
-		if (enabled && trigger == Trigger.OnClick) Send();
-	}
-
-	void OnDoubleClick()
-	{
-		if (enabled && trigger == Trigger.OnDoubleClick) Send();
+		if (enabled) Send();
 	}
 
 	void Send()

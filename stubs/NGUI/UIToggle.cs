@@ -1,6 +1,6 @@
 // Stand-in for NGUI's UIToggle (NGUI 3.x): a checkbox or radio button. A tap's OnClick flips its
 // value. Toggles sharing a non-zero group act as radio buttons: turning one on turns the others
-// off, and one that is on cannot be turned off unless optionCanBeNone is set.
+// off, and one that is on cannot be turned off.
 using UnityEngine;
 
 public class UIToggle : MonoBehaviour
@@ -8,7 +8,6 @@ public class UIToggle : MonoBehaviour
 	static public BetterList<UIToggle> list = new BetterList<UIToggle>();
 
 	public int group = 0;
-	public bool optionCanBeNone = false;
 	public bool startsActive = false;
 
 	bool mIsActive = false;
@@ -20,7 +19,7 @@ public class UIToggle : MonoBehaviour
 		set
 		{
 			if (!mStarted) startsActive = value;
-			else if (group == 0 || value || optionCanBeNone) Set(value);
+			else if (group == 0 || value) Set(value);
 		}
 	}
 

@@ -63,7 +63,7 @@ public abstract class UITweener : MonoBehaviour
 
 		if ((duration == 0f) || (mFactor > 1f) || (mFactor < 0f))
 		{
-			mFactor = Clamp01(mFactor);
+			mFactor = Mathf.Clamp01(mFactor);
 			Sample(mFactor, true);
 
 			// Played once: it stops at either end.
@@ -82,7 +82,7 @@ public abstract class UITweener : MonoBehaviour
 
 	public void Sample(float factor, bool isFinished)
 	{
-		OnUpdate(Clamp01(factor), isFinished);
+		OnUpdate(Mathf.Clamp01(factor), isFinished);
 	}
 
 	public void PlayForward()
@@ -106,11 +106,6 @@ public abstract class UITweener : MonoBehaviour
 	}
 
 	protected abstract void OnUpdate(float factor, bool isFinished);
-
-	static float Clamp01(float v)
-	{
-		return (v < 0f) ? 0f : ((v > 1f) ? 1f : v);
-	}
 
 	/// <summary>
 	/// Finds or adds the tween on go and sets it to play forward once from its start.

@@ -57,12 +57,10 @@ namespace UnityEngine.Purchasing
 	public class ProductDefinition
 	{
 		public string id { get; private set; }
-		public ProductType type { get; private set; }
 
-		public ProductDefinition(string id, ProductType type)
+		public ProductDefinition(string id)
 		{
 			this.id = id;
-			this.type = type;
 		}
 	}
 
@@ -79,11 +77,6 @@ namespace UnityEngine.Purchasing
 	public class PurchaseEventArgs
 	{
 		public Product purchasedProduct { get; private set; }
-
-		public PurchaseEventArgs(Product purchasedProduct)
-		{
-			this.purchasedProduct = purchasedProduct;
-		}
 	}
 
 	public class ConfigurationBuilder
@@ -101,7 +94,7 @@ namespace UnityEngine.Purchasing
 
 		public ConfigurationBuilder AddProduct(string id, ProductType type)
 		{
-			m_Products.Add(new ProductDefinition(id, type));
+			m_Products.Add(new ProductDefinition(id));
 			return this;
 		}
 

@@ -16,7 +16,6 @@ namespace UnityEngine
 	{
 		English = 10,
 		Korean = 23,
-		Unknown = 42,
 	}
 
 	public static class Application

@@ -51,7 +51,7 @@ namespace UnityEngine
 				World.Frame();
 		}
 
-		/// <summary>Input.GetKeyUp/GetKeyDown/GetKey(key) answer true during the next frame.</summary>
+		/// <summary>Input.GetKeyUp(key) answers true during the next frame.</summary>
 		public static void PressKey(KeyCode key)
 		{
 			Input.s_Next.Add(key);

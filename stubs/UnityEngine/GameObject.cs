@@ -14,7 +14,6 @@ namespace UnityEngine
 		internal bool _DontDestroyOnLoad;
 
 		public int layer;
-		public string tag = "Untagged";
 
 		public GameObject() : this("New Game Object")
 		{

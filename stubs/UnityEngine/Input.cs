@@ -6,21 +6,12 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0,
-		Backspace = 8,
-		Tab = 9,
-		Return = 13,
 		Escape = 27,
-		Space = 32,
 	}
 
 	public enum TouchPhase
 	{
-		Began,
 		Moved,
-		Stationary,
-		Ended,
-		Canceled,
 	}
 
 	public struct Touch
@@ -47,16 +38,6 @@ namespace UnityEngine
 
 		/// <summary>True during the one frame after EngineHost.PressKey.</summary>
 		public static bool GetKeyUp(KeyCode key)
-		{
-			return s_Current.Contains(key);
-		}
-
-		public static bool GetKeyDown(KeyCode key)
-		{
-			return s_Current.Contains(key);
-		}
-
-		public static bool GetKey(KeyCode key)
 		{
 			return s_Current.Contains(key);
 		}

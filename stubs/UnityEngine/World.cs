@@ -473,7 +473,6 @@ namespace UnityEngine
 			GameObject dst = new GameObject(src.name, false);
 			dst._ActiveSelf = src._ActiveSelf;
 			dst.layer = src.layer;
-			dst.tag = src.tag;
 			map[src] = dst;
 			map[src._Transform] = dst._Transform;
 			dst._Transform.localPosition = src._Transform.localPosition;
