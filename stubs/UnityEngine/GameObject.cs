@@ -112,7 +112,7 @@ namespace UnityEngine
 			Component c = AddComponentRaw(componentType);
 			MonoBehaviour mb = c as MonoBehaviour;
 			if ((object)mb != null && World.IsLive(this))
-				World.AwakeAndEnable(mb);
+				World.CallAwake(mb);
 			return c;
 		}
 

@@ -129,24 +129,12 @@ namespace UnityEngine
 		public static implicit operator Vector4(Vector3 v) { return new Vector4(v.x, v.y, v.z, 0f); }
 	}
 
+	/// <summary>Rotations are never drawn or combined here, so identity is the only value.</summary>
 	public struct Quaternion
 	{
-		public float x;
-		public float y;
-		public float z;
-		public float w;
-
-		public Quaternion(float x, float y, float z, float w)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = z;
-			this.w = w;
-		}
-
 		public static Quaternion identity
 		{
-			get { return new Quaternion(0f, 0f, 0f, 1f); }
+			get { return new Quaternion(); }
 		}
 	}
 

@@ -191,15 +191,7 @@ namespace UnityEngine
 		public bool enabled
 		{
 			get { return _Enabled; }
-			set
-			{
-				if (_Enabled == value)
-					return;
-				_Enabled = value;
-				MonoBehaviour mb = this as MonoBehaviour;
-				if ((object)mb != null && mb._Awoken && World.IsLive(_GameObject))
-					World.Call(mb, value ? "OnEnable" : "OnDisable");
-			}
+			set { _Enabled = value; }
 		}
 	}
 

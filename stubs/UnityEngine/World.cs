@@ -53,14 +53,14 @@ namespace UnityEngine
 			return !Object.IsDead(go) && InWorld(go) && go.activeInHierarchy;
 		}
 
-		/// <summary>Nodes of the subtree that are active (the root's own flag is skipped when skipRootFlag).</summary>
-		private static void CollectActive(GameObject go, bool skipRootFlag, List<GameObject> list)
+		/// <summary>Nodes of the subtree that are active.</summary>
+		private static void CollectActive(GameObject go, List<GameObject> list)
 		{
-			if (go._Destroyed || (!skipRootFlag && !go._ActiveSelf))
+			if (go._Destroyed || !go._ActiveSelf)
 				return;
 			list.Add(go);
 			foreach (Transform c in go._Transform._Children)
-				CollectActive(c._GameObject, false, list);
+				CollectActive(c._GameObject, list);
 		}
 
 		private static void CollectAll(GameObject go, List<GameObject> list)
@@ -74,7 +74,7 @@ namespace UnityEngine
 		{
 			List<GameObject> list = new List<GameObject>();
 			foreach (GameObject root in RootSnapshot())
-				CollectActive(root, false, list);
+				CollectActive(root, list);
 			return list;
 		}
 
@@ -110,14 +110,14 @@ namespace UnityEngine
 			if (!wasLive && nowLive)
 				Activate(go);
 			else if (wasLive && !nowLive)
-				Deactivate(go);
+				StopDeadCoroutines();
 		}
 
-		/// <summary>Awake (first time) and OnEnable for every active node of a subtree that just became live.</summary>
+		/// <summary>Awake (first time) for every active node of a subtree that just became live.</summary>
 		internal static void Activate(GameObject go)
 		{
 			List<GameObject> nodes = new List<GameObject>();
-			CollectActive(go, false, nodes);
+			CollectActive(go, nodes);
 			foreach (GameObject node in nodes)
 			{
 				foreach (Component c in node._Components.ToArray())
@@ -126,33 +126,15 @@ namespace UnityEngine
 					if ((object)mb == null || mb._Destroyed || !IsLive(node))
 						continue;
 					if (!mb._Awoken)
-						AwakeAndEnable(mb);
-					else if (mb._Enabled)
-						Call(mb, "OnEnable");
+						CallAwake(mb);
 				}
 			}
 		}
 
-		internal static void AwakeAndEnable(MonoBehaviour mb)
+		internal static void CallAwake(MonoBehaviour mb)
 		{
 			mb._Awoken = true;
 			Call(mb, "Awake");
-			if (mb._Enabled && !mb._Destroyed && IsLive(mb._GameObject))
-				Call(mb, "OnEnable");
-		}
-
-		private static void Deactivate(GameObject go)
-		{
-			List<GameObject> nodes = new List<GameObject>();
-			CollectActive(go, true, nodes);
-			foreach (GameObject node in nodes)
-				foreach (Component c in node._Components.ToArray())
-				{
-					MonoBehaviour mb = c as MonoBehaviour;
-					if ((object)mb != null && mb._Awoken && mb._Enabled && !mb._Destroyed)
-						Call(mb, "OnDisable");
-				}
-			StopDeadCoroutines();
 		}
 
 		internal static void DestroyNow(Object obj)
@@ -165,18 +147,12 @@ namespace UnityEngine
 				List<GameObject> nodes = new List<GameObject>();
 				CollectAll(go, nodes);
 				foreach (GameObject node in nodes)
-				{
-					bool live = IsLive(node);
 					foreach (Component c in node._Components.ToArray())
 					{
 						MonoBehaviour mb = c as MonoBehaviour;
-						if ((object)mb == null || !mb._Awoken || mb._Destroyed)
-							continue;
-						if (live && mb._Enabled)
-							Call(mb, "OnDisable");
-						Call(mb, "OnDestroy");
+						if ((object)mb != null && mb._Awoken && !mb._Destroyed)
+							Call(mb, "OnDestroy");
 					}
-				}
 				Transform parent = go._Transform._Parent;
 				if ((object)parent != null)
 					parent._Children.Remove(go._Transform);
@@ -198,11 +174,7 @@ namespace UnityEngine
 					return;
 				MonoBehaviour mb = comp as MonoBehaviour;
 				if ((object)mb != null && mb._Awoken)
-				{
-					if (mb._Enabled && IsLive(mb._GameObject))
-						Call(mb, "OnDisable");
 					Call(mb, "OnDestroy");
-				}
 				comp._GameObject._Components.Remove(comp);
 				comp._Destroyed = true;
 				StopDeadCoroutines();
