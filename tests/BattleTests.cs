@@ -52,6 +52,8 @@ public class BattleTests
 			game.CreateAccount("Hero");
 			cXMLUtil.GetFighterDataByFighterIndex(0)._CurExp = 60;
 			BaseBattleManager battle = EnterPve(game, 1);
+			// the second fighter is at the level cap (set after the battle has made its stats)
+			Fighter(battle, eTEAM.A, 1)._Level = cXMLUtil.GetFighterDataByFighterIndex(1)._Level = 20;
 			game.Wait(1);
 			Assert.Equal("ROUND 1", game.Text("RoundNum"));
 			int cards = 0;
@@ -80,6 +82,10 @@ public class BattleTests
 			Assert.Equal(2, chef._Level);
 			Assert.Equal(60 + exp - cXMLUtil.GetFighterLevelupExp(2, chef._Grade), chef._CurExp);
 			Assert.Contains("<_Level>2</_Level>", File.ReadAllText(Path.Combine(game.SaveDir, "CharList.xml")));
+			// the capped fighter keeps level 20 and no exp, on screen too
+			Assert.Equal(0, cXMLUtil.GetFighterDataByFighterIndex(1)._CurExp);
+			Assert.Contains("<_Level>20</_Level><_CurExp>0</_CurExp>", File.ReadAllText(Path.Combine(game.SaveDir, "CharList.xml")));
+			Assert.Equal("20", cUtility.FindObjectByName(GameObject.Find("CharFrame_2").transform, "TextLv").GetComponent<UILabel>().text);
 			Assert.Contains("<_Gold>" + gold + "</_Gold>", File.ReadAllText(Path.Combine(game.SaveDir, "Account.xml")));
 
 			game.Tap("Btn_Next");
@@ -316,6 +322,11 @@ public class BattleTests
 			Assert.Equal(toLevel3 - 1, fighter._Exp);
 			fighter.UpdateExp(1);
 			Assert.Equal(3, fighter._Level);
+			Assert.Equal(0, fighter._Exp);
+			// the table's last level is the cap: what is left over there is dropped
+			fighter._Level = 19;
+			fighter.UpdateExp(cXMLUtil.GetFighterLevelupExp(20, grade) + 5);
+			Assert.Equal(20, fighter._Level);
 			Assert.Equal(0, fighter._Exp);
 
 			Assert.True(cXMLUtil.IsChallangeAbleStage(0, 1, 1));

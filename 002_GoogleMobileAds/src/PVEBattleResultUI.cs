@@ -112,9 +112,15 @@ public class PVEBattleResultUI : BaseBattleResultUI
 					expGain = data._ExpGainRemain;
 				}
 
+				// A non-positive cost marks the level cap: the rest of the gain is dropped, as in
+				// FighterAI.UpdateExp.
+				if( 0f >= data._NextLevelExp )
+				{
+					expGain = data._ExpGainRemain;
+				}
 				// Crossing the level threshold only adds the exp needed to reach it; the rest
 				// stays in _ExpGainRemain and carries into the next level after the pause.
-				if( data._NextLevelExp <= ( data._CurExp + expGain ) )
+				else if( data._NextLevelExp <= ( data._CurExp + expGain ) )
 				{
 					expGain = ( data._NextLevelExp - data._CurExp );
 					SetLevelupUpdate( data );
