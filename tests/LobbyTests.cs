@@ -234,7 +234,7 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void PurchaseDialogAdsRewardOnceThenCoolDownAndPacksFailUnpaid()
+	public void PurchaseDialogAdsRewardOnceThenCoolDownAndPacksPayOnlyWhenPaid()
 	{
 		using (GameDriver game = NewLobby())
 		{
@@ -262,12 +262,27 @@ public class LobbyTests
 				game.Tap("OneButton");
 			}
 			Assert.Equal(5000, game.Account._Gold);
+
+			// the store is switched to paid for this one purchase
+			UnityEngine.Purchasing.UnityPurchasing.s_PaidForTest = true;
+			try
+			{
+				game.Tap("Btn_Purchase_01");
+			}
+			finally
+			{
+				UnityEngine.Purchasing.UnityPurchasing.s_PaidForTest = false;
+			}
+			Assert.Equal(string.Format(Msg(eNET_MESSAGE_TYPE.CashBuySuccess), 90000), game.Text("TextMessage"));
+			Assert.Equal("95000", game.Text("MainScr/HUDContent/lbGold"));
+			Assert.Equal("17", game.Text("MainScr/HUDContent/lbTicket"));
+			game.Tap("OneButton");
 			game.Tap("Btn_Close");
 			Assert.False(game.IsShown("PopUp_Purchase(Clone)"));
 
 			Reload(game);
-			Assert.Equal(5000, game.Account._Gold);
-			Assert.Equal(12, game.Account._Tickets);
+			Assert.Equal(95000, game.Account._Gold);
+			Assert.Equal(17, game.Account._Tickets);
 		}
 	}
 

@@ -77,6 +77,11 @@ namespace UnityEngine.Purchasing
 	public class PurchaseEventArgs
 	{
 		public Product purchasedProduct { get; private set; }
+
+		internal PurchaseEventArgs(Product purchasedProduct)
+		{
+			this.purchasedProduct = purchasedProduct;
+		}
 	}
 
 	public class ConfigurationBuilder

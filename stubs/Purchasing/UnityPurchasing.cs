@@ -1,12 +1,16 @@
 // Stand-in for Unity IAP's UnityPurchasing (UnityEngine.Purchasing), a plain stand-in store:
 // Initialize answers OnInitialized at once, and every purchase fails as unpaid
-// (OnPurchaseFailed with PurchaseFailureReason.PaymentDeclined).
+// (OnPurchaseFailed with PurchaseFailureReason.PaymentDeclined). Only a test's own call sets
+// s_PaidForTest, under which a purchase is handed to ProcessPurchase instead.
 using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
 	public static class UnityPurchasing
 	{
+		/// <summary>Off unless a test sets it: then every purchase is paid.</summary>
+		internal static bool s_PaidForTest;
+
 		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
 		{
 			StoreController controller = new StoreController(listener, builder.products);
@@ -41,7 +45,10 @@ namespace UnityEngine.Purchasing
 				}
 				Product product = new Product(definition);
 
-				listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+				if (s_PaidForTest)
+					listener.ProcessPurchase(new PurchaseEventArgs(product));
+				else
+					listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
 			}
 		}
 	}
