@@ -31,6 +31,7 @@ public class GameDriver : IDisposable
 		ClearStatic(typeof(SimplePopup), "s_Instance");
 		ClearStatic(typeof(SimplePopup), "s_PopupStringDatas");
 		ClearStatic(typeof(IntroLanguageSelector), "s_Inst");
+		ClearStatic(typeof(CrossShockModule), "s_TriedApps");
 		EngineHost.Start("IntroGUI");
 		EngineHost.RunFrame();
 	}

@@ -314,7 +314,7 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void FreeTicketAppListOpensInKoreanOnly()
+	public void FreeTicketAppListRewardsATriedAppOnceInKoreanOnly()
 	{
 		string lang = Environment.GetEnvironmentVariable("LANG");
 		try
@@ -327,9 +327,25 @@ public class LobbyTests
 			{
 				game.Tap("btn_freeticket");
 				Assert.True(game.IsShown("PopUp_CrossShock(Clone)"));
-				Assert.False(game.IsShown("contents0"));
+				Transform row = GameObject.Find("contents0").transform;
+				Assert.NotEqual("", row.Find("Label_title").GetComponent<UILabel>().text);
+				int reward = int.Parse(row.Find("Label_ticketcount").GetComponent<UILabel>().text);
+				Assert.True(game.IsShown("contents1"));
+				game.Tap("contents0");
 				game.Tap("btnGuideclose");
 				Assert.False(game.IsShown("PopUp_CrossShock(Clone)"));
+
+				game.Tap("btn_freeticket");
+				Assert.False(game.IsShown("PopUp_CrossShock(Clone)"));
+				Assert.Equal(Msg(eNET_MESSAGE_TYPE.ContentsGiveComplete), game.Text("TextMessage"));
+				game.Wait(1);
+				Assert.Equal((10 + reward).ToString(), game.Text("MainScr/HUDContent/lbTicket"));
+				game.Tap("OneButton");
+				game.Tap("btn_freeticket");
+				Assert.True(game.IsShown("PopUp_CrossShock(Clone)"));
+				Assert.False(game.IsShown("TextMessage"));
+				Reload(game);
+				Assert.Equal(10 + reward, game.Account._Tickets);
 			}
 		}
 		finally

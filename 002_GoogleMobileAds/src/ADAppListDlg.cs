@@ -54,6 +54,8 @@ public class ADAppListDlg : BaseDialog
             return;
 
         _Root.gameObject.SetActive(true);
+        // Shown before the requests, so a reward that arrives at once can close it again.
+        _IsShow = true;
 
         if (null != _Module)
         {
@@ -62,7 +64,6 @@ public class ADAppListDlg : BaseDialog
             // through the callbacks set in SetCrossShockCallBacks.
             _Module.RewardCheck(1);
         }
-        _IsShow = true;
     }
 
     public override void SetHide()
