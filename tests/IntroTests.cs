@@ -120,6 +120,12 @@ public class IntroTests : IDisposable
 			Assert.False(game.IsShown("AccountCreate"));
 			game.Wait(3);
 			Assert.Equal("Hero", game.Text("lbUserName"));
+
+			// a save with a file missing asks for a new account
+			File.Delete(Path.Combine(game.SaveDir, "CharList.xml"));
+			game.Restart();
+			game.Tap("BtnTouchStart");
+			Assert.True(game.IsShown("AccountCreate"));
 		}
 	}
 

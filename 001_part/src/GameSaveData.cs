@@ -167,14 +167,23 @@ public class GameSaveData
         // 로드된 버전에 맞게 객체를 생성한다.
         object saveAccount;
         // Each load passes the current version string, so only a file in that format is
-        // deserialized; otherwise the result is null.
-        LoadAccountXML(SaveAccount_CREATE_VER_1_0000.s_VERSIONSTR, out saveAccount);
+        // deserialized; otherwise the result is null. A missing file fails the whole load.
+        if (!LoadAccountXML(SaveAccount_CREATE_VER_1_0000.s_VERSIONSTR, out saveAccount))
+        {
+            return false;
+        }
 
         object saveCharList;
-        LoadCharListXML(SaveCharList_CREATE_VER_1_0000.s_VERSIONSTR, out saveCharList);
+        if (!LoadCharListXML(SaveCharList_CREATE_VER_1_0000.s_VERSIONSTR, out saveCharList))
+        {
+            return false;
+        }
 
         object saveGameOption;
-        LoadGameOptionXML(SaveGameOption_CREATE_VER_1_0000.s_VERSIONSTR, out saveGameOption);
+        if (!LoadGameOptionXML(SaveGameOption_CREATE_VER_1_0000.s_VERSIONSTR, out saveGameOption))
+        {
+            return false;
+        }
                 
         // 불러온 세이브 데이터에 만들어진 데이터를 넣어준다.
         _SaveAccountData = saveAccount as SaveAccount_VER_1_0000;

@@ -263,7 +263,7 @@ public static class cUtility
 
     public static void SetObjectAlphaRecursive( Transform Target, float Alpha )
     {
-        if( null != Target.GetComponent< ParticleSystem >() && null == Target.GetComponent< Renderer >() )
+        if( null != Target.GetComponent< ParticleSystem >() && null != Target.GetComponent< Renderer >() )
         {
             Color color = Target.GetComponent< Renderer >().material.color;
             color.a = Alpha;
@@ -301,7 +301,7 @@ public static class cUtility
         )
     {
         // 내 레이어를 검색한다
-        if (Target.gameObject.layer == Mask.value)
+        if (0 != ((1 << Target.gameObject.layer) & Mask.value))
         {
             refTransList.Add(Target);
         }
