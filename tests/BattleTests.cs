@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -62,8 +63,13 @@ public class BattleTests
 			Assert.Equal(7, cards);
 
 			bool round2 = false, damage = false, buff = false, turnOrder = false, bars = false;
+			Dictionary<BaseAI, int> foes = new Dictionary<BaseAI, int>();
 			for (int i = 0; i < 30 * 300 && battle._eStatus != BaseBattleManager.eBATTLE_STATUS.eGameEnded; i++)
 			{
+				List<BaseAI> b;
+				battle.GetFighters(eTEAM.B, out b);
+				foreach (BaseAI foe in b)
+					foes.TryAdd(foe, foe.GetExpForGain());
 				EngineHost.RunFrame();
 				round2 |= game.Text("RoundNum") == "ROUND 2";
 				damage |= game.IsShown("DamageFont(Clone)");
@@ -77,6 +83,8 @@ public class BattleTests
 			Assert.True(game.IsShown("txtWin"));
 			int gold = int.Parse(game.Text("Icon_Gold"));
 			int exp = int.Parse(GameObject.Find("OptainExp").GetComponent<UILabel>().text.TrimStart('+'));
+			// the exp of both rounds' foes, each counted once
+			Assert.Equal(foes.Values.Sum(), exp);
 			Assert.Equal(gold, game.Account._Gold);
 			PlayerCharDataEntity chef = cXMLUtil.GetFighterDataByFighterIndex(0);
 			Assert.Equal(2, chef._Level);
@@ -171,9 +179,13 @@ public class BattleTests
 			game.Wait(5);
 			Assert.Equal(time, Time.time);
 			Assert.Equal(status, battle._eStatus);
+			// a speed chosen under the pause menu waits for the resume
+			game.Tap("Button_GameSpeed");
+			Assert.Equal(0f, Time.timeScale);
 			game.Tap("Toggle_pause");
-			Assert.Equal(2f, Time.timeScale);
+			Assert.Equal(1f, Time.timeScale);
 			Assert.False(game.IsShown("Exit_Menu"));
+			game.Tap("Button_GameSpeed");
 
 			Assert.False(game.IsShown("lbGuideTurn"));
 			game.Tap("Toggle_Guide");
@@ -184,7 +196,12 @@ public class BattleTests
 			game.PressEscape();
 			Assert.Equal(0f, Time.timeScale);
 			Assert.True(game.IsShown("Exit_Menu"));
-			Assert.Contains("Quit Application?", EngineHost.GuiTexts);
+			// in a battle Escape pauses only
+			Assert.Empty(EngineHost.GuiTexts);
+
+			// a hit sound plays again once its last play is a moment old
+			Assert.Contains(SoundManager.s_Inst._mapPlayingList.Keys, key => key.StartsWith("Hit_"));
+			Assert.NotEqual("", SoundManager.s_Inst.PlayEffect(Vector3.zero, "Hit"));
 		}
 	}
 
@@ -288,6 +305,36 @@ public class BattleTests
 			fighter._SkillParamUpdator.CleanupParamers();
 			EngineHost.RunFrame();
 			Assert.Equal(iconCount, Children(icons));
+			// one skill's buff on two fighters: each counts its own turns
+			FighterAI other = Fighter(battle, eTEAM.A, 1);
+			float otherAttack = other.GetPhysicMaxAtk();
+			BaseSkillParam shared = SkillParamCreateFactory.CreateByItemOption(eSKILL_TYPE.PhysicActiveSkill, eBUFF_TYPE.PhysicAttBuff, 50, 2, 0);
+			fighter.AddSkillParameter(shared, true);
+			other.AddSkillParameter(shared, true);
+			for (int turn = 0; turn < 2; turn++)
+			{
+				other._SkillParamUpdator.OnTurnOver();
+				other._SkillParamUpdator.CleanupParamers();
+			}
+			Assert.Equal(otherAttack, other.GetPhysicMaxAtk(), 3);
+			fighter._SkillParamUpdator.OnTurnOver();
+			fighter._SkillParamUpdator.CleanupParamers();
+			Assert.True(fighter.GetPhysicMaxAtk() > attack);
+			fighter._SkillParamUpdator.OnTurnOver();
+			fighter._SkillParamUpdator.CleanupParamers();
+			Assert.Equal(attack, fighter.GetPhysicMaxAtk(), 3);
+			// an AP decrease takes its AP at once
+			fighter._StatData._CurAP = 50;
+			fighter.AddSkillParameter(SkillParamCreateFactory.CreateByItemOption(eSKILL_TYPE.PhysicActiveSkill, eBUFF_TYPE.ApDecrease, 10, 0, 0), true);
+			Assert.True(fighter._StatData._CurAP < 50);
+			// a shot at a fighter standing higher lands and hands on its buff
+			other._SlotTrans.localPosition = new Vector3(3, 2, 0);
+			ProjectileObject shot = new ProjectileObject();
+			shot.Initialize(Vector3.zero, 1, new GameObject("Shot"), other, shared);
+			for (int step = 0; step < 10; step++)
+				shot.Update();
+			Assert.Null(shot._Object);
+			Assert.True(other.GetPhysicMaxAtk() > otherAttack);
 
 			// fastest first, team A ahead of team B on a tie; a queued active skill goes before all
 			List<BaseAI> a, b;

@@ -202,7 +202,10 @@ public class ADAppListDlg : BaseDialog
             if (null == Item._Texture)
                 UI._IconRenderer.enabled = false;
             else
+            {
                 UI._IconRenderer.material.mainTexture = Item._Texture;
+                UI._IconRenderer.enabled = true;
+            }
 
             UI._AppKey = Item._AppKey;
             UI._lbAppName.text = Item._Name;

@@ -95,7 +95,7 @@ public class APGenSkillParam : BaseSkillParam {
 	public override BaseSkillParam GetClone( )
 	{
 		APGenSkillParam ParamClone = new APGenSkillParam( _eParamType );
-		ParamClone = this;
+		ParamClone = (APGenSkillParam)MemberwiseClone();
 
 		return ParamClone;
 	}

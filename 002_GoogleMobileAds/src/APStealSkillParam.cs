@@ -70,7 +70,7 @@ public class APStealSkillParam : BaseSkillParam {
 	public override BaseSkillParam GetClone( )
 	{
 		APStealSkillParam ParamClone				= new APStealSkillParam( _eParamType );
-		ParamClone									= this;
+		ParamClone									= (APStealSkillParam)MemberwiseClone();
 		
 		return ParamClone;
 	}

@@ -78,7 +78,7 @@ public class AttackSkillParam : BaseSkillParam {
 	public override BaseSkillParam GetClone( )
 	{
 		AttackSkillParam ParamClone					= new AttackSkillParam( _eParamType );
-		ParamClone									= this;
+		ParamClone									= (AttackSkillParam)MemberwiseClone();
 		
 		return ParamClone;
 	}

@@ -911,6 +911,7 @@ public abstract class BaseBattleManager : BattleDelegate
     public void OnFighterAttackSkiped()
     {
         _eStatus = eBATTLE_STATUS.ePlayingAttackSkiping;
+        _FighterAttackSkipShowEndTime = Time.time + ATTACK_SKIP_SHOW_DELAY;
     }
 
     /// <summary>

@@ -93,7 +93,7 @@ public class BurnSkillParam : BaseSkillParam
 	public override BaseSkillParam GetClone( )
 	{
 		BurnSkillParam ParamClone		= new BurnSkillParam( _eParamType );
-		ParamClone						= this;
+		ParamClone						= (BurnSkillParam)MemberwiseClone();
 		
 		return ParamClone;
 	}	

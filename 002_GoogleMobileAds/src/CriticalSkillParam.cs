@@ -93,7 +93,7 @@ public class CriticalSkillParam : BaseSkillParam {
 	public override BaseSkillParam GetClone( )
 	{
 		CriticalSkillParam ParamClone	= new CriticalSkillParam( _eParamType );
-		ParamClone						= this;
+		ParamClone						= (CriticalSkillParam)MemberwiseClone();
 		ParamClone._isApplyBuff			= false;
 		
 		return ParamClone;

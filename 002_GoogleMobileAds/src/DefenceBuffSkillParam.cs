@@ -97,7 +97,7 @@ public class DefenceBuffSkillParam : BaseSkillParam {
 	public override BaseSkillParam GetClone( )
 	{
 		DefenceBuffSkillParam ParamClone = new DefenceBuffSkillParam( _eParamType );
-		ParamClone = this;
+		ParamClone = (DefenceBuffSkillParam)MemberwiseClone();
 		ParamClone._isApplyBuff = false;
 		
 		return ParamClone;

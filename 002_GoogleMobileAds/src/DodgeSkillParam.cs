@@ -93,7 +93,7 @@ public class DodgeSkillParam : BaseSkillParam {
 	public override BaseSkillParam GetClone( )
 	{
 		DodgeSkillParam ParamClone		= new DodgeSkillParam( _eParamType );
-		ParamClone						= this;
+		ParamClone						= (DodgeSkillParam)MemberwiseClone();
 		ParamClone._isApplyBuff			= false;
 		
 		return ParamClone;

@@ -142,9 +142,7 @@ public class EffectManager
 
 		NewObj.transform.parent 		= Parent;
 		NewObj.transform.localPosition 	= LocalPos;
-		// This assigns the saved local rotation as a world rotation, so it matches the template
-		// only when the parent has no rotation.
-		NewObj.transform.rotation 		= OriginalRot;
+		NewObj.transform.localRotation 	= OriginalRot;
 		NewObj.transform.localScale 	= OriginalScale;
 		
 		cPlayEffect		cur = new cPlayEffect();
@@ -172,14 +170,16 @@ public class EffectManager
 		retObj = null;
 		
 		int	EffID = 0;
-		// This overload passes a duration of 0, so the Duration argument is ignored and the copy
-		// never expires on its own.
+		// The overload below starts the copy with no stop time; it is given Duration here.
 		if (false == PlayUI (PrefabName, out retObj, out EffID))
 			return false;
 		
 		cPlayEffect 	cur;
 		if (_PlayList.TryGetValue (EffID, out cur))
+		{
 			retObj = cur._EffectObj;
+			cur.InitializeForUI (retObj, EffID, Duration);
+		}
 		return true;
 	}
 	

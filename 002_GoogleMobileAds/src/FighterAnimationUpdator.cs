@@ -61,20 +61,20 @@ public class FighterAnimationUpdator
 
         string AnimationName = GetAnimationClipName(Ty);
         
-        // End time is start time plus speed times clip length, so speed scales the duration up
-        // instead of dividing it. Example: start 10, speed 2, length 1.5 gives an end time of 13.
-        retEndTime = _fAniStartTime + ( _Animation[AnimationName].speed * _Animation[AnimationName].length );
+        // End time is start time plus clip length over speed. Example: start 10, speed 2, length 1.5
+        // gives an end time of 10.75.
+        retEndTime = _fAniStartTime + ( _Animation[AnimationName].length / _Animation[AnimationName].speed );
         return true;
     }
 
 
     /// <summary>
-    /// Same speed-times-length product as the end time, without the start offset.
+    /// Same length over speed as the end time, without the start offset.
     /// </summary>
     public float GetAnimationTimeLength(eFIGHTER_ANI_TYPE Ty)
     {
         string AnimationName = GetAnimationClipName(Ty);
-        return _Animation[ AnimationName ].speed * _Animation[AnimationName].length;
+        return _Animation[AnimationName].length / _Animation[ AnimationName ].speed;
     }
 
     public void RewindAnimation(eFIGHTER_ANI_TYPE Ty)

@@ -93,10 +93,11 @@ public class FighterItemEquipments
 		if( _mapParts.TryGetValue(Part , out UIData) == false)
 			return;
 
-		// -1 means the slot is empty: the name is cleared and the icon keeps its previous sprite.
+		// -1 means the slot is empty: the name and the icon are cleared.
 		if( ItemID == -1)
 		{
 			UIData.Name.text = string.Empty;
+			cNGUIUtil.ChangeSprite(UIData.Icon , string.Empty, null);
 		}
 		else
 		{

@@ -84,7 +84,7 @@ public class FreezeSkillParam : BaseSkillParam {
 	public override BaseSkillParam GetClone( )
 	{
 		FreezeSkillParam ParamClone		= new FreezeSkillParam( _eParamType );
-		ParamClone						= this;
+		ParamClone						= (FreezeSkillParam)MemberwiseClone();
 		
 		return ParamClone;
 	}	

@@ -129,9 +129,8 @@ public class GameUIInteraction : MonoBehaviour
             StaticStageInfo.s_Inst._Is2XSpeed = Toggle.value;
         }
 
-        // While paused (timeScale 0) the chosen speed is not recomputed, and the assignment below
-        // then writes back the existing play speed, which leaves the pause.
-        if (0.0f < Time.timeScale && null != Toggle)
+        // While paused (timeScale 0) the chosen speed is only stored; resuming applies it.
+        if (null != Toggle)
         {
             XMLGameSettingDataSetEntity Entity = XMLLoadManager.s_Instance._GameSetting.Get(0);
 
@@ -144,7 +143,8 @@ public class GameUIInteraction : MonoBehaviour
                 GameManager.GetInst()._GamePlayTimeScale = Entity.f_GameSpeed1x;
             }
         }
-        Time.timeScale = GameManager.GetInst()._GamePlayTimeScale;
+        if (0.0f < Time.timeScale)
+            Time.timeScale = GameManager.GetInst()._GamePlayTimeScale;
     }
 
     private void OnGameResultOKClicked(GameObject EventObj)
@@ -200,6 +200,11 @@ public class GameUIInteraction : MonoBehaviour
     /// </summary>
     private void OnGameResultNextClicked(GameObject EventObj)
     {
+        if(_isSceneClosed)
+        {
+            return;
+        }
+
         BattleDelegate BTDelegate = UIManager.GetGameUI()._BattleDelegate;
         if (eTEAM.A == BTDelegate.GetGameResult())
         {

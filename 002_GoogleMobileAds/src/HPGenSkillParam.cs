@@ -88,7 +88,7 @@ public class HPGenSkillParam : BaseSkillParam {
 	public override BaseSkillParam GetClone( )
 	{
 		HPGenSkillParam ParamClone = new HPGenSkillParam( _eParamType );
-		ParamClone = this;
+		ParamClone = (HPGenSkillParam)MemberwiseClone();
 
 		return ParamClone;
 	}

@@ -161,9 +161,8 @@ public class HitRateSkillParam : BaseSkillParam
     public override BaseSkillParam GetClone()
     {
         HitRateSkillParam pRet = new HitRateSkillParam(this._eParamType);
-        // pRet is reassigned to this, so the returned object is the same instance and the reset
-        // below also clears this object's applied flag.
-        pRet = this;
+        // pRet becomes a copy of this, so the reset below clears the copy's applied flag only.
+        pRet = (HitRateSkillParam)MemberwiseClone();
         pRet._isApplyBuff = false;
 
         return pRet;       

@@ -84,9 +84,9 @@ public class InfinityBattleManager : BaseBattleManager
 
         if (IsTeamBLive == false)
         {
-            // A null current wave ends the game as a team A win; the else branch reads
-            // _CurrentAI.i_ID, so it must only run with a loaded wave.
-            if (_CurrentAI == null)
+            // A null current wave, or no next wave in the table, ends the game as a team A win;
+            // the else branch reads _CurrentAI.i_ID, so it must only run with a loaded wave.
+            if (_CurrentAI == null || null == cXMLUtil.GetXMLInfinityModeAI(_CurrentAI.i_ID + 1))
             {
                 SetGameEnd(eTEAM.A);
             }

@@ -101,7 +101,7 @@ public class LoadingSceneUpdator : MonoBehaviour
 
     }
 
-    void OnDestory()
+    void OnDestroy()
     {
 		s_Inst = null;
     }

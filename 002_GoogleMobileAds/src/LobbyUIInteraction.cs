@@ -128,16 +128,10 @@ public class LobbyUIInteraction : MonoBehaviour {
 		UIManager.GetLobbyUI().OnStageSelect( EventObj.name );
 	}
 	/// <summary>
-	/// Checking the ticket first means it is spent before the stage info is validated, so a stage
-	/// error below still costs a ticket.
+	/// The stage info is validated before the ticket is checked, so a stage error costs no ticket.
 	/// </summary>
 	private void PlayPVEMode( GameObject EventObj )
 	{
-		if( !TicketTimerUpdator.CheckEnterGamePlayTicket() )
-		{
-			return;
-		}
-
 		int select_Difficulty = 0;
 		int select_Episode = 0;
 		int select_Stage = 0;
@@ -153,6 +147,11 @@ public class LobbyUIInteraction : MonoBehaviour {
 			SimplePopup.s_Instance._CallbackOneBtnHandler = delegate() {
 					SimplePopup.ReleaseInstance();
 				};
+			return;
+		}
+
+		if( !TicketTimerUpdator.CheckEnterGamePlayTicket() )
+		{
 			return;
 		}
 		

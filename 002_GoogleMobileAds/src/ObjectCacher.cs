@@ -43,6 +43,12 @@ public class ObjectCacherData
             CloneObj.GetComponent<Animation>().Play();
         }
 
+        if (null != CloneObj.GetComponent<Renderer>())
+        {
+            // LoadObject hid the root Renderer on the cached source, so clones show it again.
+            CloneObj.GetComponent<Renderer>().enabled = true;
+        }
+
         return CloneObj;
     }
 

@@ -210,8 +210,7 @@ public class PVEBattleManager : BaseBattleManager
 
 
         SetupPlayerFighters();
-        // SetupFighterAIS resets _ExpGain to this round's B team exp, then SetupGoldAndExpGain
-        // adds every round's total on top, so it must run after it.
+        // SetupGoldAndExpGain sums every round's exp once, here at load.
         SetupFighterAIS();
         SetupGoldAndExpGain();
 
@@ -370,13 +369,6 @@ public class PVEBattleManager : BaseBattleManager
 
         if (NewFighterAI != null)
             TargetTeam.Add(NewFighterAI);
-
-        // _ExpGain is replaced here with this round's exp, so this runs again on every new round.
-        _ExpGain = 0;
-        foreach (BaseAI item in _vecBTeamAI)
-        {
-            _ExpGain += item.GetExpForGain();
-        }
     }
 
     private void SetupNextFighterIntrusion()

@@ -107,7 +107,7 @@ public class PVEBattleResultUI : BaseBattleResultUI
 				// frame.
 				float expGain = _ExpGain * ( EXP_GAIN_PROCESS_RATIO * Time.deltaTime );
 				
-				if( EXP_GAIN_PROCESS_MIN >= data._ExpGainRemain )
+				if( EXP_GAIN_PROCESS_MIN >= data._ExpGainRemain || expGain > data._ExpGainRemain )
 				{
 					expGain = data._ExpGainRemain;
 				}

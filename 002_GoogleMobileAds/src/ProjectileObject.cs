@@ -38,11 +38,11 @@ public class ProjectileObject
         // Re-reads the target position every step, so the projectile follows a moving target.
         Vector3 TargetPos    = _TargetAI.GetTargetDamagePosition();
         Vector3 MoveDistance = TargetPos - _Object.transform.localPosition;
+        // The projectile flies level: a height gap is neither closed nor counted in the distance.
+        MoveDistance.y       = 0;
         
         Vector3 vecNormal    = MoveDistance;
         vecNormal.Normalize();
-        // Y is zeroed after normalizing, so horizontal speed drops when there is a height gap, and
-        // height never closes.
         vecNormal.y          = 0;
 
         // Speed is per call, not scaled by frame time.

@@ -135,8 +135,8 @@ public class SilenceSkillParam : BaseSkillParam
     public override BaseSkillParam GetClone()
     {
         SilenceSkillParam pRet = new SilenceSkillParam(this._eParamType);
-        // pRet is reassigned to this, so the clone is the same instance as the source.
-        pRet = this;
+        // pRet becomes a copy of this, so turn counts are not shared with the source.
+        pRet = (SilenceSkillParam)MemberwiseClone();
 
         return pRet;
     }

@@ -197,6 +197,7 @@ public	static class SkillParamCreateFactory
 			break;
 		case eBUFF_TYPE.ApDecrease:
             CreateAPGenSkillParam(out pParam, eBuffType, -V1, BaseSkillParam.TURN_BUFF_RELEASE_COUNT, EffData);
+			pParam._ApplyImmedit = true;
 			break;
 		case eBUFF_TYPE.ApSteal:
 			CreateAPStealSkillParam( out pParam, eBuffType, V1, EffData );

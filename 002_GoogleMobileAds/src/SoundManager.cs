@@ -225,7 +225,7 @@ public class SoundManager : MonoBehaviour
 			if( key.Contains(Name) )
 			{
 				SoundPlayer Player = _mapPlayingList[key];
-				if( SAME_TIME_INTERVAL > (Player._PlayStartTime - Time.realtimeSinceStartup) )
+				if( SAME_TIME_INTERVAL > (Time.realtimeSinceStartup - Player._PlayStartTime) )
 				{
 					return true;
 				}

@@ -137,8 +137,8 @@ public class SpeedGenSkillParam : BaseSkillParam
     public override BaseSkillParam GetClone()
     {
         SpeedGenSkillParam pRet = new SpeedGenSkillParam(this._eParamType);
-        // pRet is reassigned to this, so the returned object is the same instance.
-        pRet = this;
+        // pRet becomes a copy of this, so the returned object is a separate instance.
+        pRet = (SpeedGenSkillParam)MemberwiseClone();
 
         return pRet;       
     }

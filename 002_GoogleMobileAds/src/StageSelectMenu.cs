@@ -134,7 +134,9 @@ public class StageSelectMenu : BaseDialog
 
     private void GenerateStageListInfo(eSTAGE_DIFFICULTY Difficulty, int Episode)
     {
-        // Only the map is cleared; buttons cloned for an earlier episode stay under the grid.
+        // Buttons cloned for an earlier episode are destroyed before the map is cleared.
+        foreach (StageInfoData OldStage in _mapStage.Values)
+            GameObject.Destroy(OldStage.tglBtn.gameObject);
         _mapStage.Clear();
         _CurrSelectEpisode = Episode;
         _CurrDifficulty = (int)Difficulty;

@@ -63,7 +63,7 @@ public static class StringDefines
     public const string ITEM_OPTION_TYPE_STRING_CRITICAL_ADD_K = "크리티컬 확률 ";
     public const string ITEM_OPTION_TYPE_STRING_CRITICAL_ADD_C = "0";
 
-    public const string ITEM_OPTION_TYPE_STRING_DAMAGE_REDUCE_E = "Damage Reduce";
+    public const string ITEM_OPTION_TYPE_STRING_DAMAGE_REDUCE_E = "Damage Reduce ";
     public const string ITEM_OPTION_TYPE_STRING_DAMAGE_REDUCE_K = "데미지 감소 ";
     public const string ITEM_OPTION_TYPE_STRING_DAMAGE_REDUCE_C = "0";
 
@@ -114,7 +114,7 @@ public static class StringDefines
     public const string INVENTORY_ITEM_ENCHANT_MESSAGE_STRING_C = "";
 
     public const string FIGHTER_SELL_MESSAGE_STRING_E = "";
-    public const string FIGHTER_SELL_MESSAGE_STRING_K = "아이템을 판매하시겠습니까?";
+    public const string FIGHTER_SELL_MESSAGE_STRING_K = "파이터를 판매하시겠습니까?";
     public const string FIGHTER_SELL_MESSAGE_STRING_C = "";
 
     public const string DICEROOM_SELL_MESSAGE_STRING_E = "";

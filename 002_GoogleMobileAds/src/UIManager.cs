@@ -163,8 +163,10 @@ public class UIManager : MonoBehaviour {
 			{
 				GameUIInteraction.GetInteraction().OnGamePauseClicked(null);
 			}
-
-			OnQuitPressed();
+			else
+			{
+				OnQuitPressed();
+			}
 		}
 
 		if(_LobbyUI != null)
