@@ -36,7 +36,7 @@ public class XMLInfinityModeAIList
         // getter then throws.
         if (null == _XMLData) return;
 
-        string loadedData = (_XMLData as TextAsset).text;
+        string loadedData = _XMLData.text;
 
         System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(XMLInfinityModeAIListData));
         System.IO.StringReader reader = new System.IO.StringReader(loadedData);
