@@ -20,7 +20,7 @@ public class SaveAccount_CREATE_VER_1_0000
         Save._EntityData._CharID5 = 4;
         Save._EntityData._LastSelectEpisode = 1;
         Save._EntityData._LastSelectStage = 1;
-        Save._EntityData._LastSelectDifficulty = 0;
+        Save._EntityData._LastSelectDifficulty = (int)eSTAGE_DIFFICULTY.Normal;
         Save._EntityData._Gold = 0;
         Save._EntityData._Tickets = 10;
         Save._EntityData._LastTicketAddTime = 0;
