@@ -178,15 +178,15 @@ public static class cUtility
 
         if( touch0.phase == TouchPhase.Moved || touch1.phase == TouchPhase.Moved )
         {
-            Vector2 vOldDiff = touch0.position - touch1.position;
+            Vector2 vCurDiff = touch0.position - touch1.position;
 
             // Each touch position one frame earlier, so this is the previous distance vector.
-            Vector2 vNewDiff = ( touch0.position - touch0.deltaPosition ) - ( touch1.position - touch1.deltaPosition );
+            Vector2 vPrevDiff = ( touch0.position - touch0.deltaPosition ) - ( touch1.position - touch1.deltaPosition );
 
             // Previous distance minus current distance, so the result is positive when the fingers
             // move closer and negative when they spread. For example, 300 px apart last frame and
             // 200 px now gives (300 - 200) / 50 = 2.
-            return ( vNewDiff.magnitude - vOldDiff.magnitude ) / 50.0f;
+            return ( vPrevDiff.magnitude - vCurDiff.magnitude ) / 50.0f;
         }
 
         return 0.0f;
