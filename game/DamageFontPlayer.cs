@@ -142,7 +142,7 @@ public class DamageFontPlayer
 	//--------------------------------------------------------------------
 	private void PlayFont( string Text, Color FontColor, Vector3 TargetPos, float Scale )
 	{
-		GameObject FontObj = UnityEngine.Object.Instantiate( _FontPrefab ) as GameObject;
+		GameObject FontObj = UnityEngine.Object.Instantiate( _FontPrefab );
 		FontObj.transform.parent = _Root;
 		FontObj.transform.localPosition = TargetPos + FONT_START_OFFSET;
 		FontObj.transform.localScale = Vector3.one * Scale;

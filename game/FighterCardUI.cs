@@ -96,7 +96,7 @@ public class FighterCardUI : FighterCardUIDelegate
 		_SlotTrans = cUtility.FindObjectByName(SlotRoot, string.Format(SlotFormat, _SlotIndex + 1));
 
 		// 카드
-		GameObject CardObj = UnityEngine.Object.Instantiate(s_CardPrefab) as GameObject;
+		GameObject CardObj = UnityEngine.Object.Instantiate(s_CardPrefab);
 		_CardTrans = CardObj.transform;
 		_CardTrans.parent = _SlotTrans;
 		_CardTrans.localPosition = Vector3.zero;
@@ -115,7 +115,7 @@ public class FighterCardUI : FighterCardUIDelegate
 		cNGUIUtil.FindAndGetUILabelComponent(_CardTrans, LB_LEVEL).text = string.Format(LEVEL_FORMAT, Level);
 
 		// HP / AP 바
-		GameObject BarObj = UnityEngine.Object.Instantiate(s_HPBarPrefab) as GameObject;
+		GameObject BarObj = UnityEngine.Object.Instantiate(s_HPBarPrefab);
 		_HPBarTrans = BarObj.transform;
 		_HPBarTrans.parent = _SlotTrans;
 		_HPBarTrans.localPosition = Vector3.zero;
@@ -267,7 +267,7 @@ public class FighterCardUI : FighterCardUIDelegate
 		BuffIndex = _NextBuffIndex;
 		++_NextBuffIndex;
 
-		GameObject IconObj = UnityEngine.Object.Instantiate(s_BuffIconPrefab) as GameObject;
+		GameObject IconObj = UnityEngine.Object.Instantiate(s_BuffIconPrefab);
 		Transform IconTrans = IconObj.transform;
 		IconTrans.parent = _BuffList;
 		IconTrans.localScale = Vector3.one;
