@@ -94,10 +94,7 @@ public class APGenSkillParam : BaseSkillParam {
 	
 	public override BaseSkillParam GetClone( )
 	{
-		APGenSkillParam ParamClone = new APGenSkillParam( _eParamType );
-		ParamClone = (APGenSkillParam)MemberwiseClone();
-
-		return ParamClone;
+		return (APGenSkillParam)MemberwiseClone();
 	}
 
 	//********************************************

@@ -69,9 +69,6 @@ public class APStealSkillParam : BaseSkillParam {
 	
 	public override BaseSkillParam GetClone( )
 	{
-		APStealSkillParam ParamClone				= new APStealSkillParam( _eParamType );
-		ParamClone									= (APStealSkillParam)MemberwiseClone();
-		
-		return ParamClone;
+		return (APStealSkillParam)MemberwiseClone();
 	}
 }

@@ -77,10 +77,7 @@ public class AttackSkillParam : BaseSkillParam {
 	
 	public override BaseSkillParam GetClone( )
 	{
-		AttackSkillParam ParamClone					= new AttackSkillParam( _eParamType );
-		ParamClone									= (AttackSkillParam)MemberwiseClone();
-		
-		return ParamClone;
+		return (AttackSkillParam)MemberwiseClone();
 	}
 
 	//********************************************

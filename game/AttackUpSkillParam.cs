@@ -102,8 +102,7 @@ public class AttackUpSkillParam : BaseSkillParam {
 	
 	public override BaseSkillParam GetClone( )
 	{
-		AttackUpSkillParam ParamClone = new AttackUpSkillParam( _eParamType );
-		ParamClone = (AttackUpSkillParam)MemberwiseClone();
+		AttackUpSkillParam ParamClone = (AttackUpSkillParam)MemberwiseClone();
 		// Resetting the applied flag lets the returned param apply its buff again.
 		ParamClone._isApplyBuff			= false;
 

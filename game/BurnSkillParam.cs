@@ -92,9 +92,6 @@ public class BurnSkillParam : BaseSkillParam
 		
 	public override BaseSkillParam GetClone( )
 	{
-		BurnSkillParam ParamClone		= new BurnSkillParam( _eParamType );
-		ParamClone						= (BurnSkillParam)MemberwiseClone();
-		
-		return ParamClone;
+		return (BurnSkillParam)MemberwiseClone();
 	}	
 }

@@ -92,8 +92,7 @@ public class CriticalSkillParam : BaseSkillParam {
 	
 	public override BaseSkillParam GetClone( )
 	{
-		CriticalSkillParam ParamClone	= new CriticalSkillParam( _eParamType );
-		ParamClone						= (CriticalSkillParam)MemberwiseClone();
+		CriticalSkillParam ParamClone	= (CriticalSkillParam)MemberwiseClone();
 		ParamClone._isApplyBuff			= false;
 		
 		return ParamClone;

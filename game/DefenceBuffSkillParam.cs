@@ -96,8 +96,7 @@ public class DefenceBuffSkillParam : BaseSkillParam {
 	
 	public override BaseSkillParam GetClone( )
 	{
-		DefenceBuffSkillParam ParamClone = new DefenceBuffSkillParam( _eParamType );
-		ParamClone = (DefenceBuffSkillParam)MemberwiseClone();
+		DefenceBuffSkillParam ParamClone = (DefenceBuffSkillParam)MemberwiseClone();
 		ParamClone._isApplyBuff = false;
 		
 		return ParamClone;

@@ -92,8 +92,7 @@ public class DodgeSkillParam : BaseSkillParam {
 	
 	public override BaseSkillParam GetClone( )
 	{
-		DodgeSkillParam ParamClone		= new DodgeSkillParam( _eParamType );
-		ParamClone						= (DodgeSkillParam)MemberwiseClone();
+		DodgeSkillParam ParamClone		= (DodgeSkillParam)MemberwiseClone();
 		ParamClone._isApplyBuff			= false;
 		
 		return ParamClone;
