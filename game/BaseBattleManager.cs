@@ -945,7 +945,7 @@ public abstract class BaseBattleManager : BattleDelegate
 
         List< BaseAI > allyOrEnemyCont;
         // Target values below 10 mean the owner's own team, and 10 or more mean the opposing team.
-        if ( 10 > (int)eTarget )
+        if ( eSKILL_TARGET_TYPE.EnemyAll > eTarget )
             allyOrEnemyCont = GetTeamContainer( OwnerAI.GetTeam() );
         else
             allyOrEnemyCont = GetTeamContainer( OwnerAI.GetTeam(), true );
@@ -1040,7 +1040,7 @@ public abstract class BaseBattleManager : BattleDelegate
     public void GetCurrentStageInfo( out eSTAGE_DIFFICULTY retDifficulty, out int retEpisode, out int retStage )
     {
         // Defaults returned for managers other than PVE: difficulty 0, episode and stage -1.
-        retDifficulty   = ( eSTAGE_DIFFICULTY )0;
+        retDifficulty   = eSTAGE_DIFFICULTY.Normal;
         retEpisode      = -1;
         retStage        = -1;
 

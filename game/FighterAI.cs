@@ -276,9 +276,9 @@ public class FighterAI : BaseAI
             {
                 Color tempColor = Color.white;
                 // The byte channels are mapped to 0..1. For example, 128 becomes about 0.502.
-                tempColor.r = _DirectorData.by_BGColorR / 255.0f;
-                tempColor.g = _DirectorData.by_BGColorG / 255.0f;
-                tempColor.b = _DirectorData.by_BGColorB / 255.0f;
+                tempColor.r = _DirectorData.by_BGColorR / (float)BYTE_MAX;
+                tempColor.g = _DirectorData.by_BGColorG / (float)BYTE_MAX;
+                tempColor.b = _DirectorData.by_BGColorB / (float)BYTE_MAX;
 
                 GameManager.GetInst().BlackBackGround(this, _vecCurrentAttackTarget, tempColor);
             }
