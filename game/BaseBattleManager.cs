@@ -869,10 +869,10 @@ public abstract class BaseBattleManager : BattleDelegate
         _pUIDelegate.SetUIFighterKO( DeadAI.GetTeam(), DeadAI.GetIndexInTeam(), true );
 
         // 배틀 도중 액티브 스킬을 쓴 유닛이 죽으면, stack에서 제거
-        bool b = _stackActiveSkillUsed.Contains( DeadAI );
+        bool bInStack = _stackActiveSkillUsed.Contains( DeadAI );
         // Stack has no remove, so it is rebuilt without the dead fighter while keeping the rest in
         // order.
-        if ( b )
+        if ( bInStack )
         {
             List< BaseAI > tmpLst = new List< BaseAI >();
             foreach ( BaseAI ai in _stackActiveSkillUsed )

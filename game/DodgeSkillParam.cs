@@ -109,11 +109,11 @@ public class DodgeSkillParam : BaseSkillParam {
 		}
 		_isApplyBuff = bApply;
 		
-		// Despite its name, ApplyDefBuff here changes dodge, not defence.
-		ApplyDefBuff( AI );
+		// ApplyDodgeBuff changes dodge, not defence.
+		ApplyDodgeBuff( AI );
 	}
 	
-	void ApplyDefBuff( BaseAI AI )
+	void ApplyDodgeBuff( BaseAI AI )
 	{
 		// A zero add is skipped, so the flag can flip without any stat change.
 		if( _DodgeRateAdd == 0 )

@@ -762,7 +762,7 @@ public class FighterAI : BaseAI
         }
         int restExp = _Exp + ExpGain;
 
-        bool bLoop = false;
+        bool bLoopEnd = false;
         int levelupEXP = 0;
         do
         {
@@ -783,16 +783,16 @@ public class FighterAI : BaseAI
             {
                 restExp -= levelupEXP;
                 _Level += 1;
-                bLoop = false;
+                bLoopEnd = false;
             }
             else
             {
-                // The flag is inverted: true means stop looping.
-                bLoop = true;
+                // True means stop looping.
+                bLoopEnd = true;
                 _Exp = restExp;
             }
         }
-        while (false == bLoop);
+        while (false == bLoopEnd);
     }
 
     public override void ApplyAttackPhysicBuff(float AtkUpRateAdd)
