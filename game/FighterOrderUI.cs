@@ -21,7 +21,7 @@ public class FighterOrderUI
 	//--------------------------------------------------------------------
 	public void Initialize( int SlotNum, int FighterID, Transform IconTemplate )
 	{
-		GameObject Icon = UnityEngine.Object.Instantiate( IconTemplate.gameObject ) as GameObject;
+		GameObject Icon = UnityEngine.Object.Instantiate( IconTemplate.gameObject );
 		Icon.transform.parent = IconTemplate.parent;
 		Icon.transform.localPosition = IconTemplate.localPosition;
 		Icon.transform.localScale = IconTemplate.localScale;

@@ -136,7 +136,7 @@ public class FighterSelector
 
 	void PrecacheFighterSelectIcon(int SlotNum , int CharListIndex)
 	{
-		GameObject CharInst = GameObject.Instantiate(_FighterIconInst) as GameObject;
+		GameObject CharInst = GameObject.Instantiate(_FighterIconInst);
 		CharInst.SetActive(true);
 
 		// The slot node name uses SlotNum + 1; for example, slot 0 maps to CharSlot_1.

@@ -33,7 +33,7 @@ public class ObjectCacherData
         }
         
         // Clones start at the world origin; callers position them.
-        GameObject CloneObj = (GameObject)GameObject.Instantiate(_Inst , Vector3.zero , Quaternion.identity );
+        GameObject CloneObj = GameObject.Instantiate(_Inst , Vector3.zero , Quaternion.identity );
 
         if (null != CloneObj.GetComponent<Animation>())
         {
