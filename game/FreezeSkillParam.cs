@@ -83,9 +83,6 @@ public class FreezeSkillParam : BaseSkillParam {
 	
 	public override BaseSkillParam GetClone( )
 	{
-		FreezeSkillParam ParamClone		= new FreezeSkillParam( _eParamType );
-		ParamClone						= (FreezeSkillParam)MemberwiseClone();
-		
-		return ParamClone;
+		return (FreezeSkillParam)MemberwiseClone();
 	}	
 }

@@ -87,10 +87,7 @@ public class HPGenSkillParam : BaseSkillParam {
 	
 	public override BaseSkillParam GetClone( )
 	{
-		HPGenSkillParam ParamClone = new HPGenSkillParam( _eParamType );
-		ParamClone = (HPGenSkillParam)MemberwiseClone();
-
-		return ParamClone;
+		return (HPGenSkillParam)MemberwiseClone();
 	}
 
 	//********************************************

@@ -160,9 +160,8 @@ public class HitRateSkillParam : BaseSkillParam
     /// <returns></returns>
     public override BaseSkillParam GetClone()
     {
-        HitRateSkillParam pRet = new HitRateSkillParam(this._eParamType);
-        // pRet becomes a copy of this, so the reset below clears the copy's applied flag only.
-        pRet = (HitRateSkillParam)MemberwiseClone();
+        // pRet is a copy of this, so the reset below clears the copy's applied flag only.
+        HitRateSkillParam pRet = (HitRateSkillParam)MemberwiseClone();
         pRet._isApplyBuff = false;
 
         return pRet;       
