@@ -110,41 +110,41 @@ public class FighterStatDetialInfo : BaseDialog
 
 	public void RefreshFighterStat(FighterStatusData StatData)
 	{
-		// Element [0] of each stat array is used as the base value for the comparison.
-		CheckAndMakeEnchantColor(_lbHit , StatData._PhysicHit[0] , StatData._PhysicHit_Curr);
+		// Each stat's Base slot holds the value that the current value is compared against.
+		CheckAndMakeEnchantColor(_lbHit , StatData._PhysicHit[(int)FighterStatusData.eSTAT.Base] , StatData._PhysicHit_Curr);
 		_lbHit.text = StatData._PhysicHit_Curr.ToString("F0");
 
-		CheckAndMakeEnchantColor(_lbMHit , StatData._MagicHit[0] , StatData._MagicHit_Curr);
+		CheckAndMakeEnchantColor(_lbMHit , StatData._MagicHit[(int)FighterStatusData.eSTAT.Base] , StatData._MagicHit_Curr);
 		_lbMHit.text = StatData._MagicHit_Curr.ToString("F0");
 
-		CheckAndMakeEnchantColor(_lbDodge , StatData._PhysicDodgeDrop[0] , StatData._PhysicDodgeDrop_Curr);
+		CheckAndMakeEnchantColor(_lbDodge , StatData._PhysicDodgeDrop[(int)FighterStatusData.eSTAT.Base] , StatData._PhysicDodgeDrop_Curr);
 		_lbDodge.text = StatData._PhysicDodgeDrop_Curr.ToString("F0");
 
-		CheckAndMakeEnchantColor(_lbMDodge , StatData._MagicDodgeDrop[0] , StatData._MagicDodgeDrop_Curr);
+		CheckAndMakeEnchantColor(_lbMDodge , StatData._MagicDodgeDrop[(int)FighterStatusData.eSTAT.Base] , StatData._MagicDodgeDrop_Curr);
 		_lbMDodge.text = StatData._MagicDodgeDrop_Curr.ToString("F0");
 
 		// The color compares only the minimum attack, but the label shows the average of min and
 		// max. For example, min 10 and max 15 display as "13", since 12.5 rounds to the nearest
 		// even number under F0.
-		CheckAndMakeEnchantColor(_lbAtk , StatData._Physic_Attack_Min[0] , StatData._Physic_Attack_Min_Curr);
+		CheckAndMakeEnchantColor(_lbAtk , StatData._Physic_Attack_Min[(int)FighterStatusData.eSTAT.Base] , StatData._Physic_Attack_Min_Curr);
 		_lbAtk.text = ((StatData._Physic_Attack_Min_Curr + StatData._Physic_Attack_Max_Curr)/2f).ToString("F0");
 
-		CheckAndMakeEnchantColor(_lbDef , StatData._Physic_Defense[0] , StatData._Physic_Defense_Curr);
+		CheckAndMakeEnchantColor(_lbDef , StatData._Physic_Defense[(int)FighterStatusData.eSTAT.Base] , StatData._Physic_Defense_Curr);
 		_lbDef.text = StatData._Physic_Defense_Curr.ToString("F0");
 
-		CheckAndMakeEnchantColor(_lbCritical , StatData._PhysicCriticalRate[0] , StatData._PhysicCriticalRate_Curr);
+		CheckAndMakeEnchantColor(_lbCritical , StatData._PhysicCriticalRate[(int)FighterStatusData.eSTAT.Base] , StatData._PhysicCriticalRate_Curr);
 		_lbCritical.text = StatData._PhysicCriticalRate_Curr.ToString("F0");
 
-		CheckAndMakeEnchantColor(_lbMtk , StatData._Magic_Attack_Min[0] , StatData._Magic_Attack_Min_Curr);
+		CheckAndMakeEnchantColor(_lbMtk , StatData._Magic_Attack_Min[(int)FighterStatusData.eSTAT.Base] , StatData._Magic_Attack_Min_Curr);
 		_lbMtk.text = ((StatData._Magic_Attack_Min_Curr + StatData._Magic_Attack_Max_Curr)/2f).ToString("F0");
 
-		CheckAndMakeEnchantColor(_lbMDef , StatData._Magic_Defense[0] , StatData._Magic_Defense_Curr);
+		CheckAndMakeEnchantColor(_lbMDef , StatData._Magic_Defense[(int)FighterStatusData.eSTAT.Base] , StatData._Magic_Defense_Curr);
 		_lbMDef.text = StatData._Magic_Defense_Curr.ToString("F0");
 
-		CheckAndMakeEnchantColor(_lbMCritical , StatData._MagicCriticalRate[0] , StatData._MagicCriticalRate_Curr);
+		CheckAndMakeEnchantColor(_lbMCritical , StatData._MagicCriticalRate[(int)FighterStatusData.eSTAT.Base] , StatData._MagicCriticalRate_Curr);
 		_lbMCritical.text = StatData._MagicCriticalRate_Curr.ToString("F0");
 
-		CheckAndMakeEnchantColor(_lbSpeed , StatData._Speed[0] , StatData._Speed_Curr);
+		CheckAndMakeEnchantColor(_lbSpeed , StatData._Speed[(int)FighterStatusData.eSTAT.Base] , StatData._Speed_Curr);
 		_lbSpeed.text = StatData._Speed_Curr.ToString("F0");
 	}
 

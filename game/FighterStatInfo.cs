@@ -105,26 +105,25 @@ public class FighterStatInfo : BaseDialog
         cNGUIUtil.ChangeSprite(_sprGrade, GradeData.Str_StarIconSprite);
 
 
-        // Index 0 of each stat array is taken as the base value that the current value is compared
-        // against.
-        CheckAndMakeEnchantColor(_lbAGI, StatData._AGI[0], StatData._AGI_Curr);
+        // Each stat's Base slot holds the value that the current value is compared against.
+        CheckAndMakeEnchantColor(_lbAGI, StatData._AGI[(int)FighterStatusData.eSTAT.Base], StatData._AGI_Curr);
         // "F0" rounds to a whole number, so 12.6 shows as 13.
         _lbAGI.text = "" + StatData._AGI_Curr.ToString("F0");
 
-        CheckAndMakeEnchantColor(_lbHealth, StatData._Health[0], StatData._Health_Curr);
+        CheckAndMakeEnchantColor(_lbHealth, StatData._Health[(int)FighterStatusData.eSTAT.Base], StatData._Health_Curr);
         _lbHealth.text = "" +StatData._Health_Curr.ToString("F0");
 
         _lbHP.text = "" + StatData._MaxHP_Curr.ToString("F0");
-        CheckAndMakeEnchantColor(_lbHP, StatData._MaxHP[0], StatData._MaxHP_Curr);
+        CheckAndMakeEnchantColor(_lbHP, StatData._MaxHP[(int)FighterStatusData.eSTAT.Base], StatData._MaxHP_Curr);
 
         _lbINT.text = "" + StatData._INT_Curr.ToString("F0");
-        CheckAndMakeEnchantColor(_lbINT, StatData._INT[0], StatData._INT_Curr);
+        CheckAndMakeEnchantColor(_lbINT, StatData._INT[(int)FighterStatusData.eSTAT.Base], StatData._INT_Curr);
 
         _lbMEN.text = "" + StatData._MEN_Curr.ToString("F0");
-        CheckAndMakeEnchantColor(_lbMEN, StatData._MEN[0], StatData._MEN_Curr);
+        CheckAndMakeEnchantColor(_lbMEN, StatData._MEN[(int)FighterStatusData.eSTAT.Base], StatData._MEN_Curr);
 
         _lbPOW.text = "" + StatData._Power_Curr.ToString("F0");
-        CheckAndMakeEnchantColor(_lbPOW, StatData._Power[0], StatData._Power_Curr);
+        CheckAndMakeEnchantColor(_lbPOW, StatData._Power[(int)FighterStatusData.eSTAT.Base], StatData._Power_Curr);
 
     }
 

@@ -31,33 +31,33 @@ public class FighterStatusData
     ///////////////////////////////////////////////
     /// 공통분모 스텟 배열은 종류별로 기본 스텟 최종 스텟 순으로 배열
     ///////////////////////////////////////////////
-    public float[]                _Power = new float[2];
+    public float[]                _Power = new float[(int)eSTAT.Max];
     /// <summary>
     /// Every array has length 2, matching eSTAT.Max; index Max itself is a count and never a valid
     /// slot.
     /// </summary>
-    public float[]                _AGI   = new float[2];
-    public float[]                _Health = new float[2];
-    public float[]                _INT   = new float[2];
-    public float[]                _MEN   = new float[2];
-    public float[]                _Speed = new float[2];
+    public float[]                _AGI   = new float[(int)eSTAT.Max];
+    public float[]                _Health = new float[(int)eSTAT.Max];
+    public float[]                _INT   = new float[(int)eSTAT.Max];
+    public float[]                _MEN   = new float[(int)eSTAT.Max];
+    public float[]                _Speed = new float[(int)eSTAT.Max];
 
-    public float[]                _MaxHP = new float[2];
-    public float[]                _Physic_Attack_Min = new float[2];
-    public float[]                _Physic_Attack_Max = new float[2];
-    public float[]                _Magic_Attack_Min = new float[2];      
-    public float[]                _Magic_Attack_Max = new float[2];      
-    public float[]                _Physic_Defense = new float[2];        
-    public float[]                _PhysicCriticalRate = new float[2];    
-    public float[]                _Magic_Defense = new float[2];         
-    public float[]                _MagicCriticalRate = new float[2];     
-    public float[]                _PhysicDodgeDrop = new float[2];       
-    public float[]                _MagicDodgeDrop = new float[2];        
-    public float[]                _PhysicDamageDrop = new float[2];
-    public float[]                _MagicDamageDrop = new float[2];
-    public float[]                _PhysicHit = new float[2];
-    public float[]                _MagicHit = new float[2];
-    public int[]                  _AutoSkillCoolTurn = new int[2];
+    public float[]                _MaxHP = new float[(int)eSTAT.Max];
+    public float[]                _Physic_Attack_Min = new float[(int)eSTAT.Max];
+    public float[]                _Physic_Attack_Max = new float[(int)eSTAT.Max];
+    public float[]                _Magic_Attack_Min = new float[(int)eSTAT.Max];      
+    public float[]                _Magic_Attack_Max = new float[(int)eSTAT.Max];      
+    public float[]                _Physic_Defense = new float[(int)eSTAT.Max];        
+    public float[]                _PhysicCriticalRate = new float[(int)eSTAT.Max];    
+    public float[]                _Magic_Defense = new float[(int)eSTAT.Max];         
+    public float[]                _MagicCriticalRate = new float[(int)eSTAT.Max];     
+    public float[]                _PhysicDodgeDrop = new float[(int)eSTAT.Max];       
+    public float[]                _MagicDodgeDrop = new float[(int)eSTAT.Max];        
+    public float[]                _PhysicDamageDrop = new float[(int)eSTAT.Max];
+    public float[]                _MagicDamageDrop = new float[(int)eSTAT.Max];
+    public float[]                _PhysicHit = new float[(int)eSTAT.Max];
+    public float[]                _MagicHit = new float[(int)eSTAT.Max];
+    public int[]                  _AutoSkillCoolTurn = new int[(int)eSTAT.Max];
 
     public enum eSTAT
     {
