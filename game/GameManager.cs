@@ -32,8 +32,8 @@ public class GameManager : MonoBehaviour
         GC.Collect();
 
         Application.targetFrameRate = 30;
-        // -1 is SleepTimeout.NeverSleep, so the screen does not dim during battle.
-        Screen.sleepTimeout = -1;
+        // NeverSleep keeps the screen from dimming during battle.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         // The cast keeps only the low 32 bits of the ticks.
         UnityEngine.Random.seed = (int)DateTime.Now.Ticks;

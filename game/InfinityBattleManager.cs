@@ -175,7 +175,7 @@ public class InfinityBattleManager : BaseBattleManager
         _CurrentAI = cXMLUtil.GetXMLInfinityModeAI(IndexID);
         _BTeamNick = _CurrentAI.Str_NickName;
 
-        int MapID = 1000;
+        int MapID = cXMLUtil.INFINITY_MODE_START_EPISODE_ID;
 
         List<XMLStageBalanceListDataSetEntity> vecData;
         // Balance data is looked up with a fixed map ID of 1000 and a stage number of IndexID + 1,
@@ -266,7 +266,7 @@ public class InfinityBattleManager : BaseBattleManager
 
         // The result screen waits 3 seconds after the end, and the timer stops right away at the
         // end time.
-        _GameResultShowTime = Time.time + 3f;
+        _GameResultShowTime = Time.time + GAME_RESULT_SHOW_DELAY;
         _eStatus = eBATTLE_STATUS.eGameEndWait;
 
         _PlayEndedTime = Time.time;
