@@ -181,13 +181,13 @@ public class HitRateSkillParam : BaseSkillParam
 		}
 		_isApplyBuff = bApply;
 
-		ApplyDefBuff( AI );
+		ApplyHitRateBuff( AI );
 	}
 
 	/// <summary>
 	/// 명중률 버프 적용
 	/// </summary>
-	private	void	ApplyDefBuff( BaseAI AI )
+	private	void	ApplyHitRateBuff( BaseAI AI )
 	{
 		// A zero amount changes nothing in either direction, so it is skipped.
 		if ( _HitRateAdd == 0 )

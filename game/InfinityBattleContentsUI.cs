@@ -42,8 +42,8 @@ public class InfinityBattleContentsUI : BaseBattleContentsUI
         base.Initialize();
 
         _CurrentRound = 0;
-        GameObject InfinityGameResultWindow = UnityEngine.Resources.Load(UI_PREFAB_PATH) as GameObject;
-        _InfinityContentUIPrefab = GameObject.Instantiate(InfinityGameResultWindow).transform;
+        GameObject ContentsUIPrefab = UnityEngine.Resources.Load(UI_PREFAB_PATH) as GameObject;
+        _InfinityContentUIPrefab = GameObject.Instantiate(ContentsUIPrefab).transform;
 
         GameObject ParentObj = GameObject.Find(PARENT_NODE_NAME);
 

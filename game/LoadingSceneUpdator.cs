@@ -166,8 +166,8 @@ public class LoadingSceneUpdator : MonoBehaviour
 			
 			// The English, Korean and Chinese texts are passed in that order, and
 			// GetLocalizedString picks one.
-			string GetLabelKoreanText = cUtility.GetLocalizedString(entity.Str_TextE, entity.Str_TextK, entity.Str_TextC);
-			TargetLabel.text = cUtility.CheckNewLineCodeBuild(GetLabelKoreanText);
+			string LocalizedText = cUtility.GetLocalizedString(entity.Str_TextE, entity.Str_TextK, entity.Str_TextC);
+			TargetLabel.text = cUtility.CheckNewLineCodeBuild(LocalizedText);
 		}
 	}
 }
