@@ -128,7 +128,7 @@ public class PVEBattleResultUI : BaseBattleResultUI
 				else
 				{
 					data._CurExp += expGain;
-					data._ExpBar.value = (float)data._CurExp / (float)data._NextLevelExp;
+					data._ExpBar.value = data._CurExp / data._NextLevelExp;
 				}
 
 				data._ExpGainRemain -= expGain;
@@ -267,7 +267,7 @@ public class PVEBattleResultUI : BaseBattleResultUI
 		UIData._CurExp = UIData._TargetChar._CurExp;
 		UIData._NextLevelExp = cXMLUtil.GetFighterLevelupExp( UIData._CurLevel + 1, UIData._TargetChar._Grade );
 		UIData._Level.text = UIData._CurLevel.ToString();
-		UIData._ExpBar.value = ( (float)UIData._CurExp / (float)UIData._NextLevelExp );
+		UIData._ExpBar.value = ( UIData._CurExp / UIData._NextLevelExp );
 		UIData._ExpGain.text = _ExpGain.ToString();
 
 		XMLFighterPrefabListDataSetEntity XMLPrefab = cXMLUtil.GetXMLFighterPrefabData(UIData._TargetChar._FighterID);

@@ -195,7 +195,7 @@ public class PVPBattleResultUI : BaseBattleResultUI
 		UIData._NextLevelExp = cXMLUtil.GetFighterLevelupExp( UIData._CurLevel + 1, UIData._TargetChar._Grade );
 		UIData._Level.text = UIData._CurLevel.ToString();
 		// The bar shows current progress toward the next level; no later update changes it.
-		UIData._ExpBar.value = ( (float)UIData._CurExp / (float)UIData._NextLevelExp );
+		UIData._ExpBar.value = ( UIData._CurExp / UIData._NextLevelExp );
 		UIData._ExpGain.text = _ExpGain.ToString();
 		
 		XMLFighterPrefabListDataSetEntity XMLPrefab = cXMLUtil.GetXMLFighterPrefabData(UIData._TargetChar._FighterID);

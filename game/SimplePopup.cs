@@ -117,7 +117,7 @@ public class SimplePopup : MonoBehaviour {
     /// </summary>
     private void ButtonMessageSetup(Transform BtnTarget, GameObject PrefabObj, string FuncName)
     {
-        UIButtonMessage BtnMsg =  BtnTarget.GetComponent<UIButtonMessage>() as UIButtonMessage;
+        UIButtonMessage BtnMsg =  BtnTarget.GetComponent<UIButtonMessage>();
         BtnMsg.target = PrefabObj;
         BtnMsg.functionName = FuncName;
         BtnMsg.trigger = UIButtonMessage.Trigger.OnClick; 

@@ -180,7 +180,7 @@ public class StageSelectMenu : BaseDialog
 
     private StageInfoData CloneStageItemUIData(int Index)
     {
-        GameObject Item = GameObject.Instantiate(_CachedStageItem) as GameObject;
+        GameObject Item = GameObject.Instantiate(_CachedStageItem);
         Item.SetActive(true);
 
         StageInfoData StageItem = new StageInfoData();

@@ -156,7 +156,7 @@ public class TurnBuffUpdator
 			}
 
 			TurnBuffInstance turnBuff = new TurnBuffInstance();
-			GameObject buff = UnityEngine.Object.Instantiate( _TurnBuffPrefab ) as GameObject;
+			GameObject buff = UnityEngine.Object.Instantiate( _TurnBuffPrefab );
 			buff.SetActive( true );
 			buff.transform.parent = _Root;
 			buff.transform.localScale = Vector3.one;

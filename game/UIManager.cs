@@ -19,7 +19,7 @@ public class UIManager : MonoBehaviour {
 	static void CreateInst()
 	{
 		GameObject Obj = new GameObject("UIManager");
-		s_Inst = Obj.AddComponent<UIManager>() as UIManager;
+		s_Inst = Obj.AddComponent<UIManager>();
 
 		DontDestroyOnLoad(Obj);
 	}

@@ -46,7 +46,7 @@ using UnityEngine;
 		
 		public GameObject Clone()
 		{
-			return (GameObject)MonoBehaviour.Instantiate(_Instance, Vector3.zero, Quaternion.identity);
+			return MonoBehaviour.Instantiate(_Instance, Vector3.zero, Quaternion.identity);
 		}
 		
 		public void IncInstCnt()

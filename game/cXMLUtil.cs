@@ -227,7 +227,7 @@ public static class cXMLUtil
 
         public static XMLTurnBuffListDataSetEntity GetXMLTurnBuff(int ID)
         {
-            return (XMLTurnBuffListDataSetEntity)XMLLoadManager.s_Instance._TurnBuffList.GetEntityDataByKey(ID);
+            return XMLLoadManager.s_Instance._TurnBuffList.GetEntityDataByKey(ID);
         }
 
         #endregion
@@ -393,7 +393,7 @@ public static class cXMLUtil
 	{
 			// The level is cast through byte, so keys wrap modulo 256. For example, 257 looks up
 			// key 1.
-			XMLLevelupExpDataSetEntity ExpEntity = XMLLoadManager.s_Instance._LevelupExp.GetEntityDataByKey((int)(byte)TargetLevel);
+			XMLLevelupExpDataSetEntity ExpEntity = XMLLoadManager.s_Instance._LevelupExp.GetEntityDataByKey((byte)TargetLevel);
 			
 			if (null == ExpEntity)
             {
