@@ -134,10 +134,7 @@ public class SilenceSkillParam : BaseSkillParam
     /// <returns></returns>
     public override BaseSkillParam GetClone()
     {
-        SilenceSkillParam pRet = new SilenceSkillParam(this._eParamType);
-        // pRet becomes a copy of this, so turn counts are not shared with the source.
-        pRet = (SilenceSkillParam)MemberwiseClone();
-
-        return pRet;
+        // A member-wise copy of this is returned, so turn counts are not shared with the source.
+        return (SilenceSkillParam)MemberwiseClone();
     }
 }

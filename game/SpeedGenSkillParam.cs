@@ -136,11 +136,8 @@ public class SpeedGenSkillParam : BaseSkillParam
     /// <returns></returns>
     public override BaseSkillParam GetClone()
     {
-        SpeedGenSkillParam pRet = new SpeedGenSkillParam(this._eParamType);
-        // pRet becomes a copy of this, so the returned object is a separate instance.
-        pRet = (SpeedGenSkillParam)MemberwiseClone();
-
-        return pRet;       
+        // A member-wise copy of this is returned, so the returned object is a separate instance.
+        return (SpeedGenSkillParam)MemberwiseClone();
     }
 
 	/// <summary>
