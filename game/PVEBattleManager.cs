@@ -390,7 +390,7 @@ public class PVEBattleManager : BaseBattleManager
     }
     private void SetResultShowWait(eTEAM eWinner)
     {
-        _GameResultShowTime = Time.time + 3f;
+        _GameResultShowTime = Time.time + GAME_RESULT_SHOW_DELAY;
         _eStatus = eBATTLE_STATUS.eGameEndWait;
         _eGameWiner = eWinner;
     }

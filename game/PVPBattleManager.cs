@@ -66,7 +66,7 @@ public class PVPBattleManager : BaseBattleManager
         // draw with no winner.
         if ((IsTeamALive == false) || (IsTeamBLive == false))
         {
-            _GameResultShowTime = Time.time + 3f;
+            _GameResultShowTime = Time.time + GAME_RESULT_SHOW_DELAY;
             _eStatus = eBATTLE_STATUS.eGameEndWait;
 
             if ((IsTeamALive == false) && (IsTeamBLive == false))

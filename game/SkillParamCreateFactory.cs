@@ -56,9 +56,9 @@ public	static class SkillParamCreateFactory
     public static AttackSkillParam CreateAttackSkillParam(BaseAI Attacker, int SkillAttHitCount, XMLFighterEffectListDataSetEntity EffectTemplete, XMLSkillListDataSetEntity SkillData)
     {
         // Skill의 BuffType1은 직접피해 혹은 회복
-		if ( SkillData.i_BuffType1 == -1 || SkillData.i_BuffType1 == 0 )
+		if ( SkillData.i_BuffType1 == (int)eBUFF_TYPE.Error || SkillData.i_BuffType1 == (int)eBUFF_TYPE.None )
 		{
-			// The values -1 and 0 mean the skill has no direct hit, and callers must handle a null
+			// Error (-1) and None (0) mean the skill has no direct hit, and callers must handle a null
 			// result.
 			return null;
 		}

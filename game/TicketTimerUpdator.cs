@@ -40,7 +40,7 @@ public static class TicketTimerUpdator
 				
 				// Refill stops at 10: the timer is cleared so no more tickets are added until one
 				// is spent.
-				if( 10 <= AccData._Tickets )
+				if( cXMLUtil.MAX_GAME_TICKET_COUNT <= AccData._Tickets )
 				{
 					AccData._LastTicketAddTime = 0;
 					RemainTicksTime = 0;
@@ -84,7 +84,7 @@ public static class TicketTimerUpdator
 		AccData._Tickets--;
 		
 		// With 10 or more left after spending, the refill timer stays stopped.
-		if( 10 <= AccData._Tickets )
+		if( cXMLUtil.MAX_GAME_TICKET_COUNT <= AccData._Tickets )
 			return true;
 		
 		// Starts the refill timer only if it was stopped, so a running countdown is not reset by
