@@ -126,19 +126,19 @@ public class SkillInfo
 
     private void PreCacheSkillNode(string SkillNodeName)
     {
-        Transform TargetSkillType = cUtility.FindObjectByName(_Root, SkillNodeName);
-        if (null == TargetSkillType) { return; }
+        Transform SkillNode = cUtility.FindObjectByName(_Root, SkillNodeName);
+        if (null == SkillNode) { return; }
 
-        SkillInfoData AutoSkillDlg = new SkillInfoData();
-        AutoSkillDlg._SkillNodeTrans = TargetSkillType;
-        AutoSkillDlg._lbCost = cNGUIUtil.FindAndGetUILabelComponent(TargetSkillType, LB_COST);
-        AutoSkillDlg._lbLevel = cNGUIUtil.FindAndGetUILabelComponent(TargetSkillType, LB_LEVEL);
-        AutoSkillDlg._lbSkillName = cNGUIUtil.FindAndGetUILabelComponent(TargetSkillType, LB_SKILL_NAME);
-        AutoSkillDlg._sprSkillIcon = cNGUIUtil.FindAndGetUISpriteComponent(TargetSkillType, SPR_SKILL_ICON);
+        SkillInfoData UIControls = new SkillInfoData();
+        UIControls._SkillNodeTrans = SkillNode;
+        UIControls._lbCost = cNGUIUtil.FindAndGetUILabelComponent(SkillNode, LB_COST);
+        UIControls._lbLevel = cNGUIUtil.FindAndGetUILabelComponent(SkillNode, LB_LEVEL);
+        UIControls._lbSkillName = cNGUIUtil.FindAndGetUILabelComponent(SkillNode, LB_SKILL_NAME);
+        UIControls._sprSkillIcon = cNGUIUtil.FindAndGetUISpriteComponent(SkillNode, SPR_SKILL_ICON);
 
         // Dictionary.Add throws if the same node name is cached twice, so Initialize must run only
         // once.
-        _mapSkillControls.Add(SkillNodeName, AutoSkillDlg);
+        _mapSkillControls.Add(SkillNodeName, UIControls);
     }
 
     private void UpdateSkillControl(string SkillTypeName,XMLSkillListDataSetEntity XMLSkillData)

@@ -171,11 +171,11 @@ public class StageSelectMenu : BaseDialog
         _CurrDifficulty = (int)Difficulty;
 
         AccountDataEntity Account = cXMLUtil.GetAccountData();
-        Vector3 vel = GRID_START_POS;
+        Vector3 GridPos = GRID_START_POS;
         // Scrolls the grid so the account's last stage sits at the start position; with cellWidth
         // 100 and last stage 3, x moves by -200.
-        vel.x -= (_StageListGrid.cellWidth * (Account._LastSelectStage - 1));
-        _StageListGrid.transform.localPosition = vel;
+        GridPos.x -= (_StageListGrid.cellWidth * (Account._LastSelectStage - 1));
+        _StageListGrid.transform.localPosition = GridPos;
     }
 
     private StageInfoData CloneStageItemUIData(int Index)
@@ -193,11 +193,11 @@ public class StageSelectMenu : BaseDialog
         Item.transform.parent = _StageListGrid.transform;
         Item.transform.localScale = Vector3.one;
 
-        Vector3 vel = GRID_START_POS;
+        Vector3 ItemPos = GRID_START_POS;
         // Items are laid out by hand, one cellWidth apart starting from the grid's original
         // position.
-        vel.x += (_StageListGrid.cellWidth * Index);
-        Item.transform.localPosition = vel;
+        ItemPos.x += (_StageListGrid.cellWidth * Index);
+        Item.transform.localPosition = ItemPos;
 
         return StageItem;
     }

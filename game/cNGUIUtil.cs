@@ -69,12 +69,12 @@ public static class cNGUIUtil
 		{
 			iStart++;
 			
-			bool Transk = ((iStart  <= ActiveCount ) ? true : false);
+			bool IsActive = ((iStart  <= ActiveCount ) ? true : false);
 			
 			// SetActive is called only when the state actually changes.
-			if (Transk != Child.gameObject.activeSelf)
+			if (IsActive != Child.gameObject.activeSelf)
 			{
-				Child.gameObject.SetActive(Transk);
+				Child.gameObject.SetActive(IsActive);
 			}
 		}
 	}
