@@ -260,7 +260,7 @@ public class PurchaseDlg : BaseDialog
 	{
 		// Placeholder value only; it is used only when the cooldown is positive, and by then it
 		// has been replaced.
-		eNET_MESSAGE_TYPE Msg = unchecked((eNET_MESSAGE_TYPE)(-1));
+		eNET_MESSAGE_TYPE Msg = eNET_MESSAGE_TYPE.Error;
 		
 		// A cooldown of zero or less counts as ready.
 		if(0 < _ADViewCoolTime)
@@ -288,7 +288,7 @@ public class PurchaseDlg : BaseDialog
 
 		// The cap is inclusive: 999999999 is allowed, so with 999994999 gold the 5000 reward still
 		// goes through, but with 999995000 it is refused.
-		if((accData._Gold + AD_VIEW2_GOLD_ADD_COUNT) > 999999999)
+		if((accData._Gold + AD_VIEW2_GOLD_ADD_COUNT) > cXMLUtil.MAX_GOLD_GAIN)
 		{
 			SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);
 			SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK,  NetMessageList.Get(eNET_MESSAGE_TYPE.MaxCountReached), true);
@@ -309,7 +309,7 @@ public class PurchaseDlg : BaseDialog
 	{
 		AccountDataEntity accData = cXMLUtil.GetAccountData();
 
-		if((accData._Tickets + AD_VIEW1_TICKET_ADD_COUNT) > 99)
+		if((accData._Tickets + AD_VIEW1_TICKET_ADD_COUNT) > cXMLUtil.MAX_TICKET_COUNT)
 		{
 			SimplePopup.ReCreateInstance(UIManager.GetLobbyUI()._UIAnchorRootNode);
 			SimplePopup.s_Instance.Setup(ePOPUP_TYPE.OK,  NetMessageList.Get(eNET_MESSAGE_TYPE.MaxCountReached), true);
