@@ -797,77 +797,77 @@ public class FighterAI : BaseAI
 
     public override void ApplyAttackPhysicBuff(float AtkUpRateAdd)
     {
-        // Rate buffs scale from slot [0] and accumulate into slot [1], so repeated buffs stack
-        // additively on the unbuffed value. A rate of 0.1 on 200 adds 20 each time.
-        float addVal = _StatData._Physic_Attack_Max[0] * AtkUpRateAdd;
-        _StatData._Physic_Attack_Max[1] += addVal;
+        // Rate buffs scale from the Base slot and accumulate into the Curr slot, so repeated
+        // buffs stack additively on the unbuffed value. A rate of 0.1 on 200 adds 20 each time.
+        float addVal = _StatData._Physic_Attack_Max[(int)FighterStatusData.eSTAT.Base] * AtkUpRateAdd;
+        _StatData._Physic_Attack_Max[(int)FighterStatusData.eSTAT.Curr] += addVal;
 
-        addVal = _StatData._Physic_Attack_Min[0] * AtkUpRateAdd;
-        _StatData._Physic_Attack_Min[1] += addVal;
+        addVal = _StatData._Physic_Attack_Min[(int)FighterStatusData.eSTAT.Base] * AtkUpRateAdd;
+        _StatData._Physic_Attack_Min[(int)FighterStatusData.eSTAT.Curr] += addVal;
     }
 
     public override void ApplyAttackMagicBuff(float MtkUpRateAdd)
     {
-        float addVal = _StatData._Magic_Attack_Max[0] * MtkUpRateAdd;
-        _StatData._Magic_Attack_Max[1] += addVal;
+        float addVal = _StatData._Magic_Attack_Max[(int)FighterStatusData.eSTAT.Base] * MtkUpRateAdd;
+        _StatData._Magic_Attack_Max[(int)FighterStatusData.eSTAT.Curr] += addVal;
 
-        addVal = _StatData._Magic_Attack_Min[0] * MtkUpRateAdd;
-        _StatData._Magic_Attack_Min[1] += addVal;
+        addVal = _StatData._Magic_Attack_Min[(int)FighterStatusData.eSTAT.Base] * MtkUpRateAdd;
+        _StatData._Magic_Attack_Min[(int)FighterStatusData.eSTAT.Curr] += addVal;
     }
 
     public override void ApplyDefPhysicBuff(float DefRateAdd)
     {
-        float addVal = _StatData._Physic_Defense[0] * DefRateAdd;
-        _StatData._Physic_Defense[1] += addVal;
+        float addVal = _StatData._Physic_Defense[(int)FighterStatusData.eSTAT.Base] * DefRateAdd;
+        _StatData._Physic_Defense[(int)FighterStatusData.eSTAT.Curr] += addVal;
     }
 
     public override void ApplyDefMagicBuff(float DefRateAdd)
     {
-        float addVal = _StatData._Magic_Defense[0] * DefRateAdd;
-        _StatData._Magic_Defense[1] += addVal;
+        float addVal = _StatData._Magic_Defense[(int)FighterStatusData.eSTAT.Base] * DefRateAdd;
+        _StatData._Magic_Defense[(int)FighterStatusData.eSTAT.Curr] += addVal;
     }
 
     public override void ApplyDamgeDropPhysicBuff(float ReduceRateAdd)
     {
-        float addVal = _StatData._PhysicDamageDrop[0] * ReduceRateAdd;
-        _StatData._PhysicDamageDrop[1] += addVal;
+        float addVal = _StatData._PhysicDamageDrop[(int)FighterStatusData.eSTAT.Base] * ReduceRateAdd;
+        _StatData._PhysicDamageDrop[(int)FighterStatusData.eSTAT.Curr] += addVal;
     }
 
     public override void ApplyDamgeDropMagicBuff(float ReduceRateAdd)
     {
-        float addVal = _StatData._MagicDamageDrop[0] * ReduceRateAdd;
-        _StatData._MagicDamageDrop[1] += addVal;
+        float addVal = _StatData._MagicDamageDrop[(int)FighterStatusData.eSTAT.Base] * ReduceRateAdd;
+        _StatData._MagicDamageDrop[(int)FighterStatusData.eSTAT.Curr] += addVal;
     }
 
     public override void ApplyPhysicCriticalBuff(float CriticalAdd)
     {
-        // Critical, dodge and hit buffs add flat amounts to slot [1] rather than a rate.
-        _StatData._PhysicCriticalRate[1] += CriticalAdd;
+        // Critical, dodge and hit buffs add flat amounts to the Curr slot rather than a rate.
+        _StatData._PhysicCriticalRate[(int)FighterStatusData.eSTAT.Curr] += CriticalAdd;
     }
 
     public override void ApplyMagicCriticalBuff(float CriticalAdd)
     {
-        _StatData._MagicCriticalRate[1] += CriticalAdd;
+        _StatData._MagicCriticalRate[(int)FighterStatusData.eSTAT.Curr] += CriticalAdd;
     }
 
     public override void ApplyDodgeDropPhysicBuff(float DodgeAdd)
     {
-        _StatData._PhysicDodgeDrop[1] += DodgeAdd;
+        _StatData._PhysicDodgeDrop[(int)FighterStatusData.eSTAT.Curr] += DodgeAdd;
     }
 
     public override void ApplyDodgeMagicBuff(float DodgeAdd)
     {
-        _StatData._MagicDodgeDrop[1] += DodgeAdd;
+        _StatData._MagicDodgeDrop[(int)FighterStatusData.eSTAT.Curr] += DodgeAdd;
     }
 
     public override void ApplyHitRatePhysicBuff(float HitRateAdd)
     {
-        _StatData._PhysicHit[1] += HitRateAdd;
+        _StatData._PhysicHit[(int)FighterStatusData.eSTAT.Curr] += HitRateAdd;
     }
 
     public override void ApplyHitRateMagicBuff(float HitRateAdd)
     {
-        _StatData._MagicHit[1] += HitRateAdd;
+        _StatData._MagicHit[(int)FighterStatusData.eSTAT.Curr] += HitRateAdd;
     }
 
     private void SetFighterUIDelegate()
